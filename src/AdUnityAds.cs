@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty adapter that overrides nothing from AdCom.
+/// </summary>
+public class AdUnityAds : AdCom
+{
+    public AdUnityAds()        
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum FourierDirection
+{
+	Forward = 1,
+	Backward = -1
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no members; behaves exactly as UIFirebaseRankingData.
+/// </summary>
+public class UIFirebaseRankingMyData : UIFirebaseRankingData
+{
+
+}

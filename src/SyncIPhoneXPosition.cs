@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Holds serialized offsets and scale only; it has no behaviour of its own.

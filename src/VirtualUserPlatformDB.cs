@@ -32,7 +32,7 @@ public class VirtualUserPlatformDB : VirtualDB
 
 	public void setPlatform(string _platform, int _platform_id, string _pf_name, string _pf_img)
 	{
-		if (0 != platform_id)
+		if (0 != _platform_id)
 		{
 			platform = _platform;
 			platform_id = _platform_id;

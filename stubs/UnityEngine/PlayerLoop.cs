@@ -43,9 +43,11 @@ namespace UnityEngine
             while (Time.time < end - 0.0001f);
         }
 
-        // A new run: every object destroyed and the clock back at 0 (for tests).
+        // A new run, as after a restart: every object destroyed, the clock back at 0 and PlayerPrefs
+        // read again from its file (for tests).
         public static void Reset()
         {
+            PlayerPrefs.Forget();
             foreach (GameObject go in GameObject.s_scene.ToArray())
                 Object.Destroy(go);
             Time.time = 0f;

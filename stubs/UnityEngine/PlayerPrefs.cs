@@ -29,6 +29,8 @@ namespace UnityEngine
             }
         }
 
+        internal static void Forget() => s_values = null;
+
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void DeleteKey(string key) => Values.Remove(key);

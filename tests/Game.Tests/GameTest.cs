@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -14,7 +15,25 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", m_dataPath);
+        Restart();
+    }
+
+    /// <summary>
+    /// What a new start of the program has: no objects, no cached records, PlayerPrefs as saved.
+    /// </summary>
+    protected static void Restart()
+    {
         PlayerLoop.Reset();
+        typeof(SA_NonMonoSingleton<VirtualDBManager>).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    /// <summary>
+    /// The login's record step on its own: every record loaded or made, then saved.
+    /// </summary>
+    protected static void LoginRecords(string platform = "guest", int platformId = 0, string name = null)
+    {
+        VirtualDBManager.Instance.getAllDB(0, "en", platform, platformId, name, null);
+        VirtualDBManager.Instance.saveUpdateDB();
     }
 
     public void Dispose()

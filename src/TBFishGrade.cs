@@ -1,0 +1,9 @@
+/// <summary>
+/// Fish grade row loaded by TableManager: one fish at one grade.
+/// </summary>
+public class TBFishGrade
+{
+    public long Idx { get; set; }
+    public long FishIdx { get; set; }
+    public int Grade { get; set; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Golden time row loaded by TableManager.
+/// </summary>
+public class TBGoldenTime
+{
+    public long Idx { get; set; }
+}

@@ -1,0 +1,190 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LitJson;
+using UnityEngine;
+
+#endregion
+
+/// <summary>
+/// The game's data tables, each read from Resources/Table/&lt;TB name&gt; (a JSON array of rows) when
+/// the manager wakes.
+/// </summary>
+public class TableManager : SingletonMonoBehaviour<TableManager>
+{
+    private Dictionary<string, TBGlobal> m_globals;
+    private Dictionary<string, TBString> m_strings;
+    private Dictionary<long, TBGameLevel> m_gameLevels;
+    private Dictionary<long, TBGoldenTime> m_goldenTimes;
+    private Dictionary<long, TBPackage> m_packages;
+    private List<TBStarterGift> m_starterGifts;
+    private Dictionary<long, TBAquarium> m_aquariums;
+    private List<TBDefaultItem> m_defaultItems;
+    private Dictionary<long, TBReelEnchant> m_reelEnchants;
+    private Dictionary<long, TBRodEnchant> m_rodEnchants;
+    private Dictionary<long, TBFishGrade> m_fishGrades;
+    private Dictionary<long, TBMap> m_maps;
+    private Dictionary<long, TBEventMap> m_eventMaps;
+
+    private void Awake()
+    {
+        m_globals = loadTable<TBGlobal>("TBGlobal").ToDictionary(row => row.Key);
+        m_strings = loadTable<TBString>("TBString").ToDictionary(row => row.Key);
+        m_gameLevels = loadTable<TBGameLevel>("TBGameLevel").ToDictionary(row => row.Level);
+        m_goldenTimes = loadTable<TBGoldenTime>("TBGoldenTime").ToDictionary(row => row.Idx);
+        m_packages = loadTable<TBPackage>("TBPackage").ToDictionary(row => row.packageIdx);
+        m_starterGifts = loadTable<TBStarterGift>("TBStarterGift");
+        m_aquariums = loadTable<TBAquarium>("TBAquarium").ToDictionary(row => row.Idx);
+        m_defaultItems = loadTable<TBDefaultItem>("TBDefaultItem");
+        m_reelEnchants = loadTable<TBReelEnchant>("TBReelEnchant").ToDictionary(row => row.Idx);
+        m_rodEnchants = loadTable<TBRodEnchant>("TBRodEnchant").ToDictionary(row => row.Idx);
+        m_fishGrades = loadTable<TBFishGrade>("TBFishGrade").ToDictionary(row => row.Idx);
+        m_maps = loadTable<TBMap>("TBMap").ToDictionary(row => row.Idx);
+        m_eventMaps = loadTable<TBEventMap>("TBEventMap").ToDictionary(row => row.Idx);
+    }
+
+    private List<T> loadTable<T>(string name)
+    {
+        TextAsset asset = Resources.Load<TextAsset>("Table/" + name);
+        return JsonMapper.ToObject<List<T>>(asset.text);
+    }
+
+    private static TValue find<TKey, TValue>(Dictionary<TKey, TValue> table, TKey key) where TValue : class
+    {
+        TValue row;
+        return table.TryGetValue(key, out row) ? row : null;
+    }
+
+    public int GetGlobalInt(string key)
+    {
+        TBGlobal row = find(m_globals, key);
+        return null == row ? 0 : int.Parse(row.Value);
+    }
+
+    public string GetGlobalStr(string key)
+    {
+        TBGlobal row = find(m_globals, key);
+        return null == row ? string.Empty : row.Value;
+    }
+
+    /// <summary>
+    /// The text for key with args put in its places; the key itself when the table lacks it.
+    /// </summary>
+    public string GetString(string key, params object[] args)
+    {
+        TBString row = find(m_strings, key);
+        if (null == row)
+        {
+            return key;
+        }
+        return 0 == args.Length ? row.Text : string.Format(row.Text, args);
+    }
+
+    public string GetDefaultOrString(string key)
+    {
+        return GetString(key);
+    }
+
+    public TBGameLevel GetGameLevel(long level)
+    {
+        return find(m_gameLevels, level);
+    }
+
+    /// <summary>
+    /// A random golden time other than the previous one, when there is another.
+    /// </summary>
+    public TBGoldenTime getRandGoldenTime(long prevIdx)
+    {
+        List<TBGoldenTime> rows = m_goldenTimes.Values.Where(row => row.Idx != prevIdx).ToList();
+        if (0 == rows.Count)
+        {
+            return find(m_goldenTimes, prevIdx);
+        }
+        return rows[UnityEngine.Random.Range(0, rows.Count)];
+    }
+
+    public Dictionary<long, TBPackage>.Enumerator getPackageEnumerator()
+    {
+        return m_packages.GetEnumerator();
+    }
+
+    public TBPackage getPackage(long packageIdx)
+    {
+        return find(m_packages, packageIdx);
+    }
+
+    public TBStarterGift getStarterGift()
+    {
+        return m_starterGifts.FirstOrDefault();
+    }
+
+    public TBAquarium GetAquarium(long idx)
+    {
+        return find(m_aquariums, idx);
+    }
+
+    private static bool isTool(TBDefaultItem row)
+    {
+        return Global.ItemType.reel.ToString() == row.ItemType || Global.ItemType.rod.ToString() == row.ItemType;
+    }
+
+    public List<TBDefaultItem> getDefaultInventoryItems()
+    {
+        return m_defaultItems.Where(row => false == isTool(row)).ToList();
+    }
+
+    public List<TBDefaultItem> getDefaultInventoryTools()
+    {
+        return m_defaultItems.Where(isTool).ToList();
+    }
+
+    public TBReelEnchant GetReelEnchant(long idx)
+    {
+        return find(m_reelEnchants, idx);
+    }
+
+    public TBRodEnchant GetRodEnchant(long idx)
+    {
+        return find(m_rodEnchants, idx);
+    }
+
+    /// <summary>
+    /// The fish grades of the weekly missions, from the global weekly_fish_grade_ids ("1|2|3").
+    /// </summary>
+    public List<long> getWeeklyFisheGradeIds()
+    {
+        return GetGlobalStr("weekly_fish_grade_ids").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).ToList();
+    }
+
+    public TBFishGrade GetFishGrade(long idx)
+    {
+        return find(m_fishGrades, idx);
+    }
+
+    /// <summary>
+    /// The highest normal map the level can enter; 0 when there is none.
+    /// </summary>
+    public int firstCanEnterMapOrderByDesc(int level)
+    {
+        HashSet<long> eventMaps = new HashSet<long>(m_eventMaps.Values.Select(row => (long) row.MapIdx));
+        TBMap map = m_maps.Values.Where(row => row.LimitLevel <= level && false == eventMaps.Contains(row.Idx)).OrderByDescending(row => row.Idx).FirstOrDefault();
+        return null == map ? 0 : (int) map.Idx;
+    }
+
+    public TBMap GetMap(long idx)
+    {
+        return find(m_maps, idx);
+    }
+
+    public Dictionary<long, TBEventMap>.Enumerator getEventMapEnumerator()
+    {
+        return m_eventMaps.GetEnumerator();
+    }
+
+    public TBEventMap GetEventMap(long idx)
+    {
+        return find(m_eventMaps, idx);
+    }
+}

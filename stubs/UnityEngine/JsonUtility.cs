@@ -85,6 +85,8 @@ namespace UnityEngine
         {
             if (type == typeof(string))
                 return token.Type == JTokenType.Null ? null : token.ToString();
+            if ((type.IsEnum || type.IsPrimitive) && token.Type == JTokenType.Null)
+                return Activator.CreateInstance(type);
             if (type.IsEnum)
                 return Enum.ToObject(type, token.Value<long>());
             if (type.IsPrimitive)

@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -34,6 +36,27 @@ public abstract class GameTest : IDisposable
     {
         VirtualDBManager.Instance.getAllDB(0, "en", platform, platformId, name, null);
         VirtualDBManager.Instance.saveUpdateDB();
+    }
+
+    /// <summary>
+    /// What the Player does at the start: the boot object and its first frame (login, lobby).
+    /// </summary>
+    protected static AppController StartGame()
+    {
+        AppController app = new GameObject("AppController").AddComponent<AppController>();
+        PlayerLoop.Frame();
+        return app;
+    }
+
+    /// <summary>
+    /// The reply a Packet builder's callback receives.
+    /// </summary>
+    protected static IDictionary Reply(Action<GameServer.OnRecvCallBack> send)
+    {
+        IDictionary reply = null;
+        send(json => reply = json);
+        Assert.NotNull(reply);
+        return reply;
     }
 
     public void Dispose()

@@ -1,0 +1,102 @@
+#region
+
+using System;
+using System.Collections;
+using UnityEngine;
+using Zenderex.Network;
+
+#endregion
+
+/// <summary>
+/// The start: loads the tables, logs in, enters the lobby, and keeps the player state the replies
+/// carry.
+/// </summary>
+public class AppController : SingletonMonoBehaviour<AppController>
+{
+    public long UIdx { get; set; }
+    public string AdmitCode { get; set; }
+    public string PFName { get; set; }
+    public string PFImg { get; set; }
+    public int Level { get; set; }
+    public long Exp { get; set; }
+    public long MaxExp { get; set; }
+    public int VipLevel { get; set; }
+    public long VipExp { get; set; }
+    public long VipMaxExp { get; set; }
+    public long Gold { get; set; }
+    public int Cash { get; set; }
+    public int Hook { get; set; }
+    public int MaxHook { get; set; }
+
+    private void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        TableManager.Instance.GetGlobalInt("max_hook");
+    }
+
+    private void Start()
+    {
+        Packet.Login(SystemInfo.deviceUniqueIdentifier, "n", null, null, null, gameObject, OnLogin);
+    }
+
+    private void OnLogin(IDictionary json)
+    {
+        if ((long) eServerError.ERR_NONE != (long) json["code"])
+        {
+            DefaultErrorHandler(json);
+            return;
+        }
+
+        UIdx = (long) json["uidx"];
+        AdmitCode = (string) json["admit_code"];
+        PFName = (string) json["pf_name"];
+        PFImg = (string) json["pf_img"];
+
+        Packet.Lobby(UIdx, AdmitCode, gameObject, OnLobby);
+    }
+
+    private void OnLobby(IDictionary json)
+    {
+        if ((long) eServerError.ERR_NONE != (long) json["code"])
+        {
+            DefaultErrorHandler(json);
+            return;
+        }
+
+        IDictionary game = (IDictionary) json["game"];
+        Level = Convert.ToInt32(game["level"]);
+        Exp = (long) game["exp"];
+        MaxExp = (long) game["max_exp"];
+        VipLevel = Convert.ToInt32(game["vip_level"]);
+        VipExp = (long) game["vip_exp"];
+        VipMaxExp = (long) game["vip_max_exp"];
+        MaxHook = Convert.ToInt32(game["max_hook"]);
+        RecvCommonCurrency(game);
+
+        CDebug.logFormat("Lobby: {0} level {1}, gold {2}, cash {3}, hooks {4}/{5}", PFName, Level, Gold, Cash, Hook, MaxHook);
+    }
+
+    /// <summary>
+    /// Takes the balances a reply carries.
+    /// </summary>
+    public void RecvCommonCurrency(IDictionary json)
+    {
+        if (json.Contains("gold"))
+        {
+            Gold = Convert.ToInt64(json["gold"]);
+        }
+        if (json.Contains("cash"))
+        {
+            Cash = Convert.ToInt32(json["cash"]);
+        }
+        if (json.Contains("hook"))
+        {
+            Hook = Convert.ToInt32(json["hook"]);
+        }
+    }
+
+    public void DefaultErrorHandler(IDictionary json)
+    {
+        CDebug.errorFormat("Server error {0}", json["code"]);
+    }
+}

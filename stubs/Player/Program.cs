@@ -1,0 +1,122 @@
+// The start: stands in for the Unity player, which the project can't have. It makes the boot object
+// (AppController), runs frames, and reads commands one a line from standard input, each standing for
+// a touch of the player or for what a missing scene would do:
+//   packet <Method> [args]   calls Zenderex.Network.Packet.<Method> with UIdx/AdmitCode from
+//                            AppController and the other arguments from the line; prints the reply
+//   show                     the active objects with their texts, sprite names and button states
+//   wait <seconds>           runs frames
+//   quit
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using UnityEngine;
+using Zenderex.Network;
+
+public static class Program
+{
+    public static void Main()
+    {
+        new GameObject("AppController").AddComponent<AppController>();
+        PlayerLoop.Frame();
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#"))
+                continue;
+            Console.WriteLine("> " + line.Trim());
+            try
+            {
+                switch (words[0])
+                {
+                    case "packet":
+                        SendPacket(words[1], words.Skip(2).ToArray());
+                        break;
+                    case "show":
+                        Show();
+                        break;
+                    case "wait":
+                        PlayerLoop.Step(float.Parse(words[1]));
+                        break;
+                    case "quit":
+                        return;
+                    default:
+                        Console.WriteLine("unknown command " + words[0]);
+                        break;
+                }
+                PlayerLoop.Frame();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine((e is TargetInvocationException ? e.InnerException : e).ToString());
+            }
+        }
+    }
+
+    static void SendPacket(string name, string[] args)
+    {
+        MethodInfo method = typeof(Packet).GetMethod(name, BindingFlags.Public | BindingFlags.Static)
+            ?? throw new ArgumentException("no Packet." + name);
+        AppController app = AppController.Instance;
+        var values = new List<object>();
+        int next = 0;
+        foreach (ParameterInfo p in method.GetParameters())
+        {
+            if (p.Name == "uidx")
+                values.Add(app.UIdx);
+            else if (p.Name == "admitCode")
+                values.Add(app.AdmitCode);
+            else if (p.ParameterType == typeof(GameObject))
+                values.Add(app.gameObject);
+            else if (p.ParameterType == typeof(GameServer.OnRecvCallBack))
+                values.Add(new GameServer.OnRecvCallBack(json => Console.WriteLine(JsonConvert.SerializeObject(json, Formatting.Indented))));
+            else if (next < args.Length)
+                values.Add(Parse(args[next++], p.ParameterType));
+            else
+                throw new ArgumentException("Packet." + name + " needs " + p.Name);
+        }
+        method.Invoke(null, values.ToArray());
+    }
+
+    static object Parse(string text, Type type)
+    {
+        if (type == typeof(string))
+            return text == "null" ? null : text;
+        if (type.IsEnum)
+            return Enum.Parse(type, text);
+        if (type.IsPrimitive)
+            return Convert.ChangeType(text, type);
+        return JsonUtility.FromJson(text, type);
+    }
+
+    static void Show()
+    {
+        foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null))
+            Show(root.transform, "");
+    }
+
+    static void Show(Transform t, string indent)
+    {
+        if (!t.gameObject.activeSelf)
+            return;
+        var parts = new List<string>();
+        foreach (Component c in t.GetComponents<Component>().Where(c => !(c is Transform)))
+        {
+            string part = c.GetType().Name;
+            foreach (string member in new[] { "text", "spriteName", "isEnabled" })
+            {
+                object value = c.GetType().GetProperty(member)?.GetValue(c) ?? c.GetType().GetField(member)?.GetValue(c);
+                if (value != null)
+                    part += " " + member + "=" + JsonConvert.SerializeObject(value);
+            }
+            parts.Add(part);
+        }
+        Console.WriteLine(indent + t.gameObject.name + (parts.Count > 0 ? " [" + string.Join(", ", parts) + "]" : ""));
+        foreach (Transform child in t)
+            Show(child, indent + "  ");
+    }
+}

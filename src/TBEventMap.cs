@@ -5,4 +5,11 @@ public class TBEventMap
 {
     public long Idx { get; set; }
     public int MapIdx { get; set; }
+    /// <summary>
+    /// The daily boost event: its start (local time), length in minutes and gold bonus in percent.
+    /// </summary>
+    public int Boost_event_hour { get; set; }
+    public int Boost_event_minute { get; set; }
+    public int Boost_event_duration { get; set; }
+    public int Boost_value { get; set; }
 }

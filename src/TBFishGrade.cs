@@ -6,4 +6,6 @@ public class TBFishGrade
     public long Idx { get; set; }
     public long FishIdx { get; set; }
     public int Grade { get; set; }
+    public long Exp { get; set; }
+    public long Gold { get; set; }
 }

@@ -6,4 +6,5 @@ public class TBMap
     public long Idx { get; set; }
     public string NameCode { get; set; }
     public int LimitLevel { get; set; }
+    public bool IsEventMap { get; set; }
 }

@@ -6,4 +6,10 @@ public class TBRodEnchant
     public long Idx { get; set; }
     public long RodIdx { get; set; }
     public long Durability { get; set; }
+    public long OptionPowerSkill { get; set; }
+    /// <summary>
+    /// "grade|bonus", e.g. "a|10"; empty for none. OptionRare is "rare|bonus".
+    /// </summary>
+    public string OptionGrade { get; set; }
+    public string OptionRare { get; set; }
 }

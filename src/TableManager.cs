@@ -27,6 +27,12 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private Dictionary<long, TBFishGrade> m_fishGrades;
     private Dictionary<long, TBMap> m_maps;
     private Dictionary<long, TBEventMap> m_eventMaps;
+    private Dictionary<long, TBFish> m_fishes;
+    private Dictionary<long, TBFishBait> m_fishBaits;
+    private Dictionary<long, TBGroundBait> m_groundBaits;
+    private Dictionary<long, TBBoostItem> m_boostItems;
+    private List<TBFishRareProbability> m_fishRareProbabilities;
+    private List<TBFishGradeProbability> m_fishGradeProbabilities;
 
     private void Awake()
     {
@@ -43,6 +49,12 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_fishGrades = loadTable<TBFishGrade>("TBFishGrade").ToDictionary(row => row.Idx);
         m_maps = loadTable<TBMap>("TBMap").ToDictionary(row => row.Idx);
         m_eventMaps = loadTable<TBEventMap>("TBEventMap").ToDictionary(row => row.Idx);
+        m_fishes = loadTable<TBFish>("TBFish").ToDictionary(row => row.Idx);
+        m_fishBaits = loadTable<TBFishBait>("TBFishBait").ToDictionary(row => row.Idx);
+        m_groundBaits = loadTable<TBGroundBait>("TBGroundBait").ToDictionary(row => row.Idx);
+        m_boostItems = loadTable<TBBoostItem>("TBBoostItem").ToDictionary(row => row.Idx);
+        m_fishRareProbabilities = loadTable<TBFishRareProbability>("TBFishRareProbability");
+        m_fishGradeProbabilities = loadTable<TBFishGradeProbability>("TBFishGradeProbability");
     }
 
     private List<T> loadTable<T>(string name)
@@ -186,5 +198,45 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public TBEventMap GetEventMap(long idx)
     {
         return find(m_eventMaps, idx);
+    }
+
+    public TBFish GetFish(long idx)
+    {
+        return find(m_fishes, idx);
+    }
+
+    public List<TBFish> getFishesByMap(int mapIdx)
+    {
+        return m_fishes.Values.Where(row => row.MapIdx == mapIdx).ToList();
+    }
+
+    public List<TBFishGrade> getFishGradeList()
+    {
+        return m_fishGrades.Values.ToList();
+    }
+
+    public TBFishBait GetFishBait(long idx)
+    {
+        return find(m_fishBaits, idx);
+    }
+
+    public TBGroundBait GetGroundBait(long idx)
+    {
+        return find(m_groundBaits, idx);
+    }
+
+    public TBBoostItem GetBoostItem(long idx)
+    {
+        return find(m_boostItems, idx);
+    }
+
+    public List<TBFishRareProbability> getFishRareProbabilities(int mapIdx)
+    {
+        return m_fishRareProbabilities.Where(row => row.MapIdx == mapIdx).ToList();
+    }
+
+    public List<TBFishGradeProbability> getFishGradeProbabilities()
+    {
+        return m_fishGradeProbabilities;
     }
 }

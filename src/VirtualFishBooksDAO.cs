@@ -1,6 +1,7 @@
 #region
 
 using System.Collections.Generic;
+using System.Linq;
 
 #endregion
 
@@ -15,5 +16,32 @@ public class VirtualFishBooksDAO
 	public List<int> readFishBookNewAlert(int uidx)
 	{
 		return new List<int>(VirtualFishBookDB.get().newMapIdx);
+	}
+
+	/// <summary>
+	/// When a fish caught for the first time completes its map's book (every fish of the map caught
+	/// there), the map gets a new alert.
+	/// </summary>
+	public void checkCompleteFishBook(int uidx, SC_FishingThrow.Fish fish, out eServerError error)
+	{
+		error = eServerError.ERR_NONE;
+		if (1 != fish.new_)
+		{
+			return;
+		}
+
+		List<TBFish> mapFishes = TableManager.Instance.getFishesByMap(fish.map_idx);
+		VirtualLogUserCaughtFishDB.Fish caught = VirtualLogUserCaughtFishDB.get().fishes.FirstOrDefault(f => f.map_idx == fish.map_idx);
+		if (0 == mapFishes.Count || null == caught || false == mapFishes.All(f => caught.infos.Any(info => info.fish_idx == f.Idx)))
+		{
+			return;
+		}
+
+		VirtualFishBookDB book = VirtualFishBookDB.get();
+		if (false == book.newMapIdx.Contains(fish.map_idx))
+		{
+			book.newMapIdx.Add(fish.map_idx);
+			VirtualDB.update(book);
+		}
 	}
 }

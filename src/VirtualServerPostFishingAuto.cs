@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SimpleJSON;
 
 /// <summary>
 /// Handles an auto-cast. It rolls a fish like the manual throw, but always uses the "perfect"

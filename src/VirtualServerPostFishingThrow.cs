@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SimpleJSON;
 
 using System.Collections.Generic;
 

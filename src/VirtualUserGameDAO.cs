@@ -9,9 +9,29 @@ using System;
 /// </summary>
 public class VirtualUserGameDAO
 {
+	/// <summary>
+	/// The record, with the hooks recharged: one for each hook_charge_time seconds since
+	/// hook_charged_time, up to max_hook.
+	/// </summary>
 	public VirtualUserGameDB readUserGame(int uidx)
 	{
-		return VirtualUserGameDB.get();
+		VirtualUserGameDB game = VirtualUserGameDB.get();
+		if (game.hook >= game.max_hook)
+		{
+			return game;
+		}
+
+		int chargeSeconds = TableManager.Instance.GetGlobalInt("hook_charge_time");
+		DateTime charged = DateTime.Parse(game.hook_charged_time);
+		int charges = (int) ((DateTime.Now - charged).TotalSeconds / chargeSeconds);
+		if (0 < charges)
+		{
+			game.hook = Math.Min(game.max_hook, game.hook + charges);
+			game.hook_charged_time = charged.AddSeconds(charges * chargeSeconds).ToString();
+			VirtualDB.update(game);
+		}
+
+		return game;
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 #region
 
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -23,5 +24,32 @@ public class VirtualUserToolInventoriesDAO
 	public int readUserToolsCount(int uidx)
 	{
 		return readUserTools(uidx).Count;
+	}
+
+	/// <summary>
+	/// One throw's wear: a point of durability off each equipped tool, one off each equipped item
+	/// (line, baits, boosts) and one hook, whose recharge starts when it drops below the maximum.
+	/// </summary>
+	public void useFishingTool(int uidx)
+	{
+		foreach (VirtualInventoryItem tool in readUserEquippedTools(uidx).Where(item => 0 < item.item_count))
+		{
+			tool.item_count--;
+		}
+		VirtualDB.update(VirtualUserToolInventoryDB.get());
+
+		foreach (VirtualInventoryItem item in new VirtualUserItemInventoriesDAO().readUserEquippedItems(uidx).Where(item => 0 < item.item_count))
+		{
+			item.item_count--;
+		}
+		VirtualDB.update(VirtualUserItemInventoryDB.get());
+
+		VirtualUserGameDB game = VirtualUserGameDB.get();
+		if (game.hook >= game.max_hook)
+		{
+			game.hook_charged_time = DateTime.Now.ToString();
+		}
+		game.hook--;
+		VirtualDB.update(game);
 	}
 }

@@ -90,7 +90,7 @@ public static class Program
             return Enum.Parse(type, text);
         if (type.IsPrimitive)
             return Convert.ChangeType(text, type);
-        return JsonUtility.FromJson(text, type);
+        return JsonConvert.DeserializeObject(text, type);
     }
 
     static void Show()

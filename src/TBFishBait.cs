@@ -1,0 +1,9 @@
+/// <summary>
+/// Fish bait row loaded by TableManager: its grade and rare bonuses ("key|bonus", empty for none).
+/// </summary>
+public class TBFishBait
+{
+    public long Idx { get; set; }
+    public string OptionGrade { get; set; }
+    public string OptionRare { get; set; }
+}

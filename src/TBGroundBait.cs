@@ -1,0 +1,9 @@
+/// <summary>
+/// Ground bait row loaded by TableManager: its grade and rare bonuses ("key|bonus", empty for none).
+/// </summary>
+public class TBGroundBait
+{
+    public long Idx { get; set; }
+    public string OptionGrade { get; set; }
+    public string OptionRare { get; set; }
+}

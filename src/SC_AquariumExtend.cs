@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Server reply after extending the aquarium, with updated currency totals and the aquarium list.

@@ -42,8 +42,7 @@ public class VirtualUserAquariumDB : VirtualDB
 	/// </summary>
 	public static Aquarium createAquarium(long aquarium_idx)
 	{
-		// Default scale always comes from table entry 1, whatever aquarium_idx is passed.
-		var table_aquarium = TableManager.Instance.GetAquarium(1);
+		var table_aquarium = TableManager.Instance.GetAquarium(aquarium_idx);
 		var aquarium = new Aquarium
 		{
 			idx = VirtualDBManager.Instance.makeAquariumIdx(),

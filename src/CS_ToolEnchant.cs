@@ -1,14 +1,14 @@
 using System;
 
 /// <summary>
-/// Enchant request; the field is called type here, not item_type.
+/// Enchant request: type is the enchant kind (VirtualConfigGame.ENCHANT_TYPE).
 /// </summary>
 [Serializable]
 public class CS_ToolEnchant : CS_Base
 {
     public string type;
     /// <summary>
-    /// Catalogue index of the tool that the enchant applies to.
+    /// Inventory row of the tool that the enchant applies to.
     /// </summary>
     public long   item_idx;
 }

@@ -6,4 +6,5 @@ public class TBGroundBait
     public long Idx { get; set; }
     public string OptionGrade { get; set; }
     public string OptionRare { get; set; }
+    public long SellPrice { get; set; }
 }

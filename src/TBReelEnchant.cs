@@ -9,4 +9,10 @@ public class TBReelEnchant
     public long OptionGold { get; set; }
     public long OptionExp { get; set; }
     public long OptionFeverSkill { get; set; }
+    /// <summary>
+    /// The row an enchant leads to (0 at the top), its gold price and its chance in percent.
+    /// </summary>
+    public long NextIdx { get; set; }
+    public long EnchantPrice { get; set; }
+    public int SuccessRate { get; set; }
 }

@@ -12,4 +12,10 @@ public class TBRodEnchant
     /// </summary>
     public string OptionGrade { get; set; }
     public string OptionRare { get; set; }
+    /// <summary>
+    /// The row an enchant leads to (0 at the top), its gold price and its chance in percent.
+    /// </summary>
+    public long NextIdx { get; set; }
+    public long EnchantPrice { get; set; }
+    public int SuccessRate { get; set; }
 }

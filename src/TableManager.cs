@@ -33,6 +33,11 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private Dictionary<long, TBBoostItem> m_boostItems;
     private List<TBFishRareProbability> m_fishRareProbabilities;
     private List<TBFishGradeProbability> m_fishGradeProbabilities;
+    private Dictionary<long, TBRod> m_rods;
+    private Dictionary<long, TBReel> m_reels;
+    private Dictionary<long, TBFishLine> m_fishLines;
+    private Dictionary<long, TBTicket> m_tickets;
+    private List<TBEvolutionMaterial> m_evolutionMaterials;
 
     private void Awake()
     {
@@ -55,6 +60,11 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_boostItems = loadTable<TBBoostItem>("TBBoostItem").ToDictionary(row => row.Idx);
         m_fishRareProbabilities = loadTable<TBFishRareProbability>("TBFishRareProbability");
         m_fishGradeProbabilities = loadTable<TBFishGradeProbability>("TBFishGradeProbability");
+        m_rods = loadTable<TBRod>("TBRod").ToDictionary(row => row.Idx);
+        m_reels = loadTable<TBReel>("TBReel").ToDictionary(row => row.Idx);
+        m_fishLines = loadTable<TBFishLine>("TBFishLine").ToDictionary(row => row.Idx);
+        m_tickets = loadTable<TBTicket>("TBTicket").ToDictionary(row => row.Idx);
+        m_evolutionMaterials = loadTable<TBEvolutionMaterial>("TBEvolutionMaterial");
     }
 
     private List<T> loadTable<T>(string name)
@@ -238,5 +248,30 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public List<TBFishGradeProbability> getFishGradeProbabilities()
     {
         return m_fishGradeProbabilities;
+    }
+
+    public TBRod GetRod(long idx)
+    {
+        return find(m_rods, idx);
+    }
+
+    public TBReel GetReel(long idx)
+    {
+        return find(m_reels, idx);
+    }
+
+    public TBFishLine GetFishLine(long idx)
+    {
+        return find(m_fishLines, idx);
+    }
+
+    public TBTicket GetTicket(long idx)
+    {
+        return find(m_tickets, idx);
+    }
+
+    public TBEvolutionMaterial getEvolutionMaterial(string itemType, long itemIdx)
+    {
+        return m_evolutionMaterials.FirstOrDefault(row => row.ItemType == itemType && row.ItemIdx == itemIdx);
     }
 }

@@ -37,20 +37,7 @@ public class VirtualUserFishesDAO
 		}
 
 		game.gold += gold;
-		game.exp += exp;
-
-		isGift = false;
-		TBGameLevel next = TableManager.Instance.GetGameLevel(game.level + 1);
-		while (null != next && game.exp >= game.max_exp)
-		{
-			game.exp -= game.max_exp;
-			game.level++;
-			game.max_exp = next.NeedExp;
-			isGift = true;
-			next = TableManager.Instance.GetGameLevel(game.level + 1);
-		}
-
-		VirtualDB.update(game);
+		isGift = new VirtualUserGameDAO().addExp(uidx, exp);
 		new VirtualLogUserCaughtFishesDAO().addCaughtFish(uidx, fish);
 
 		error = eServerError.ERR_NONE;

@@ -48,4 +48,58 @@ public class VirtualUserGameDAO
 
 		error = eServerError.ERR_NONE;
 	}
+
+	/// <summary>
+	/// Adds bag_extend_size slots for bag_extend_price ("type|price"), up to bag_max_size; returns
+	/// the new size.
+	/// </summary>
+	public int extendBagSize(int uidx, out eServerError error)
+	{
+		VirtualUserGameDB game = readUserGame(uidx);
+		int maxSize = TableManager.Instance.GetGlobalInt("bag_max_size");
+		if (game.bag_size >= maxSize)
+		{
+			error = eServerError.ERR_CAN_NOT_MORE_EXTEND_BAG_SIZE;
+			return game.bag_size;
+		}
+
+		string[] price = TableManager.Instance.GetGlobalStr("bag_extend_price").Split('|');
+		int amount = int.Parse(price[1]);
+		if (Global.goodsType.c.ToString() == price[0] ? game.cash < amount : game.gold < amount)
+		{
+			error = Global.goodsType.c.ToString() == price[0] ? eServerError.ERR_NOT_ENOUGH_CASH : eServerError.ERR_NOT_ENOUGH_GOLD;
+			return game.bag_size;
+		}
+
+		game.addItem(price[0], -amount);
+		game.bag_size = Math.Min(maxSize, game.bag_size + TableManager.Instance.GetGlobalInt("bag_extend_size"));
+		VirtualDB.update(game);
+
+		error = eServerError.ERR_NONE;
+		return game.bag_size;
+	}
+
+	/// <summary>
+	/// Adds exp and levels up from the level table while it reaches max_exp; true when the level
+	/// rose.
+	/// </summary>
+	public bool addExp(int uidx, long exp)
+	{
+		VirtualUserGameDB game = readUserGame(uidx);
+		game.exp += exp;
+
+		bool levelUp = false;
+		TBGameLevel next = TableManager.Instance.GetGameLevel(game.level + 1);
+		while (null != next && game.exp >= game.max_exp)
+		{
+			game.exp -= game.max_exp;
+			game.level++;
+			game.max_exp = next.NeedExp;
+			levelUp = true;
+			next = TableManager.Instance.GetGameLevel(game.level + 1);
+		}
+
+		VirtualDB.update(game);
+		return levelUp;
+	}
 }

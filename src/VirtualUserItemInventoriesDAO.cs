@@ -54,4 +54,43 @@ public class VirtualUserItemInventoriesDAO
 			VirtualDB.update(VirtualUserItemInventoryDB.get());
 		}
 	}
+
+	/// <summary>
+	/// Whether the bag still has room for the item after the slots already counted in
+	/// runningCount; an item the player already stacks takes no new slot, a tool always does.
+	/// </summary>
+	public bool isEnoughFreeSpace(int uidx, string itemType, long itemIdx, ref int runningCount)
+	{
+		bool isTool = Global.ItemType.rod.ToString() == itemType || Global.ItemType.reel.ToString() == itemType;
+		if (isTool || null == readUserItemByItemIdxAndType(uidx, itemType, itemIdx))
+		{
+			runningCount++;
+		}
+
+		int used = readUserItemsCount(uidx) + new VirtualUserToolInventoriesDAO().readUserToolsCount(uidx);
+		return used + runningCount <= new VirtualUserGameDAO().readUserGame(uidx).bag_size;
+	}
+
+	/// <summary>
+	/// The player's item of that inventory idx; null when there is none.
+	/// </summary>
+	public VirtualInventoryItem readUserItemByIdx(int uidx, long idx)
+	{
+		return readUserItems(uidx).FirstOrDefault(item => idx == item.idx);
+	}
+
+	/// <summary>
+	/// Takes count off the item; an item used up leaves the bag.
+	/// </summary>
+	public void useItem(int uidx, VirtualInventoryItem item, int count)
+	{
+		item.item_count -= count;
+		if (0 >= item.item_count)
+		{
+			item.item_count = 0;
+			item.equipped = "n";
+			item.deleted = "y";
+		}
+		VirtualDB.update(VirtualUserItemInventoryDB.get());
+	}
 }

@@ -21,6 +21,19 @@ public class VirtualUserToolInventoriesDAO
 		return readUserTools(uidx).Where(item => "y" == item.equipped).ToList();
 	}
 
+	public VirtualInventoryItem readUserToolByIdx(int uidx, long idx, out eServerError error)
+	{
+		VirtualInventoryItem tool = readUserTools(uidx).FirstOrDefault(item => idx == item.idx);
+		error = null == tool ? eServerError.ERR_USER_NOT_HAVE_TOOL : eServerError.ERR_NONE;
+		return tool;
+	}
+
+	public int readUserToolCountByItemIdxAndType(int uidx, string itemType, long itemIdx, out eServerError error)
+	{
+		error = eServerError.ERR_NONE;
+		return readUserTools(uidx).Count(item => itemType == item.item_type && itemIdx == item.item_idx);
+	}
+
 	public int readUserToolsCount(int uidx)
 	{
 		return readUserTools(uidx).Count;

@@ -1,0 +1,9 @@
+/// <summary>
+/// Fish line row loaded by TableManager.
+/// </summary>
+public class TBFishLine
+{
+    public long Idx { get; set; }
+    public string NameCode { get; set; }
+    public long SellPrice { get; set; }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Rod row loaded by TableManager: its base enchant row and what it sells for in gold.
+/// </summary>
+public class TBRod
+{
+    public long Idx { get; set; }
+    public string NameCode { get; set; }
+    public long SellPrice { get; set; }
+}

@@ -6,6 +6,7 @@ public class TBPackage
     public long packageIdx { get; set; }
     public long prevPackageIdx { get; set; }
     public long nextPackageIdx { get; set; }
+    public long storeIdx { get; set; }
     public int maxBuyCount { get; set; }
     public long coolTime { get; set; }
     public int reactiveCount { get; set; }

@@ -38,6 +38,9 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private Dictionary<long, TBFishLine> m_fishLines;
     private Dictionary<long, TBTicket> m_tickets;
     private List<TBEvolutionMaterial> m_evolutionMaterials;
+    private Dictionary<long, TBShop> m_shops;
+    private Dictionary<long, TBStore> m_stores;
+    private List<TBPackageItem> m_packageItems;
 
     private void Awake()
     {
@@ -65,6 +68,9 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_fishLines = loadTable<TBFishLine>("TBFishLine").ToDictionary(row => row.Idx);
         m_tickets = loadTable<TBTicket>("TBTicket").ToDictionary(row => row.Idx);
         m_evolutionMaterials = loadTable<TBEvolutionMaterial>("TBEvolutionMaterial");
+        m_shops = loadTable<TBShop>("TBShop").ToDictionary(row => row.Idx);
+        m_stores = loadTable<TBStore>("TBStore").ToDictionary(row => row.Idx);
+        m_packageItems = loadTable<TBPackageItem>("TBPackageItem");
     }
 
     private List<T> loadTable<T>(string name)
@@ -273,5 +279,30 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public TBEvolutionMaterial getEvolutionMaterial(string itemType, long itemIdx)
     {
         return m_evolutionMaterials.FirstOrDefault(row => row.ItemType == itemType && row.ItemIdx == itemIdx);
+    }
+
+    public List<TBShop> getShopList(string shopType)
+    {
+        return m_shops.Values.Where(row => row.ShopType == shopType).ToList();
+    }
+
+    public TBShop GetShop(long idx)
+    {
+        return find(m_shops, idx);
+    }
+
+    public TBStore GetStore(long idx)
+    {
+        return find(m_stores, idx);
+    }
+
+    public List<TBStore> getStoreList()
+    {
+        return m_stores.Values.ToList();
+    }
+
+    public List<TBPackageItem> GetPackageItemList(long packageIdx)
+    {
+        return m_packageItems.Where(row => row.PackageIdx == packageIdx).ToList();
     }
 }

@@ -34,13 +34,14 @@ public class VirtualServerPostItemSell : VirtualServerPost
         userGameDB.gold += isTool ? price : price * item.item_count;
         VirtualDB.update(userGameDB);
 
-        item.deleted = "y";
         if (isTool)
         {
+            VirtualUserToolInventoryDB.get().items.Remove(item);
             VirtualDB.update(VirtualUserToolInventoryDB.get());
         }
         else
         {
+            VirtualUserItemInventoryDB.get().items.Remove(item);
             VirtualDB.update(VirtualUserItemInventoryDB.get());
         }
 

@@ -35,8 +35,7 @@ public class VirtualServerPostToolEvolution : VirtualServerPost
             {
                 return toError(eServerError.ERR_USER_MATERIAL_NOT_ENOUGH);
             }
-            spare.deleted = "y";
-            spare.equipped = "n";
+            VirtualUserToolInventoryDB.get().items.Remove(spare);
         }
         else
         {

@@ -102,4 +102,14 @@ public class VirtualUserGameDAO
 		VirtualDB.update(game);
 		return levelUp;
 	}
+
+	public void checkUserHaveEnoughGold(int uidx, int price, out eServerError error)
+	{
+		error = readUserGame(uidx).gold >= price ? eServerError.ERR_NONE : eServerError.ERR_NOT_ENOUGH_GOLD;
+	}
+
+	public void checkUserHaveEnoughCash(int uidx, int price, out eServerError error)
+	{
+		error = readUserGame(uidx).cash >= price ? eServerError.ERR_NONE : eServerError.ERR_NOT_ENOUGH_CASH;
+	}
 }

@@ -1,5 +1,7 @@
 #region
 
+using System;
+using System.Collections.Generic;
 using System.Linq;
 
 #endregion
@@ -15,5 +17,31 @@ public class VirtualUserGiftBoxesDAO
 	public int readUserGiftsCount(int uidx)
 	{
 		return VirtualUserGiftBoxDB.get().giftBoxes.Count(gift => "y" != gift.deleted);
+	}
+
+	/// <summary>
+	/// Puts a bought package's items into the gift box.
+	/// </summary>
+	public void sendPackageReward(int uidx, List<TBPackageItem> items)
+	{
+		foreach (TBPackageItem item in items)
+		{
+			send(uidx, "package", item.ItemType, item.ItemIdx, item.ItemCount);
+		}
+	}
+
+	private void send(int uidx, string title, string itemType, long itemIdx, int itemCount)
+	{
+		VirtualUserGiftBoxDB db = VirtualUserGiftBoxDB.get();
+		VirtualUserGiftBoxDB.GiftBox gift = VirtualUserGiftBoxDB.createGiftBox();
+		gift.user_idx = uidx;
+		gift.title = title;
+		gift.item_type = itemType;
+		gift.item_idx = itemIdx;
+		gift.item_count = itemCount;
+		gift.create_date = DateTime.Now.ToString();
+		gift.deleted = "n";
+		db.insert(gift);
+		VirtualDB.update(db);
 	}
 }

@@ -87,10 +87,44 @@ public class VirtualUserItemInventoriesDAO
 		item.item_count -= count;
 		if (0 >= item.item_count)
 		{
-			item.item_count = 0;
-			item.equipped = "n";
-			item.deleted = "y";
+			VirtualUserItemInventoryDB.get().items.Remove(item);
 		}
 		VirtualDB.update(VirtualUserItemInventoryDB.get());
+	}
+
+	/// <summary>
+	/// Whether the bag has room for one more of the item.
+	/// </summary>
+	public void canAddThisItem(int uidx, string itemType, long itemIdx, out eServerError error)
+	{
+		int count = 0;
+		bool isCurrency = Global.ItemType.currency.ToString() == itemType;
+		error = isCurrency || isEnoughFreeSpace(uidx, itemType, itemIdx, ref count) ? eServerError.ERR_NONE : eServerError.ERR_NOT_ENOUGH_BAG_SIZE;
+	}
+
+	/// <summary>
+	/// Puts an item where it belongs: a currency (VirtualConfigGame.CURRENCY_IDX) on the balances, a
+	/// rod or reel (an enchant row) as a new tool, anything else on its stack; returns the bag row
+	/// (0 for a currency).
+	/// </summary>
+	public long giveItem(int uidx, string itemType, long itemIdx, int itemCount)
+	{
+		if (Global.ItemType.currency.ToString() == itemType)
+		{
+			VirtualUserGameDB game = VirtualUserGameDB.get();
+			game.addItem(VirtualConfigGame.CURRENCY_IDX.GOLD == itemIdx ? "g" : VirtualConfigGame.CURRENCY_IDX.CASH == itemIdx ? "c" : "h", itemCount);
+			VirtualDB.update(game);
+			return 0;
+		}
+		if (Global.ItemType.rod.ToString() == itemType)
+		{
+			return VirtualUserToolInventoryDB.get().addItem(itemType, itemIdx, (int) TableManager.Instance.GetRodEnchant(itemIdx).Durability, "n");
+		}
+		if (Global.ItemType.reel.ToString() == itemType)
+		{
+			return VirtualUserToolInventoryDB.get().addItem(itemType, itemIdx, (int) TableManager.Instance.GetReelEnchant(itemIdx).Durability, "n");
+		}
+
+		return VirtualUserItemInventoryDB.get().addItem(itemType, itemIdx, itemCount, "n");
 	}
 }

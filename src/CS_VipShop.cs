@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Lists the VIP shop.
+/// </summary>
+[Serializable]
+public class CS_VipShop : CS_Base
+{
+}

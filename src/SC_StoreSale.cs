@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Store sale reply.
+/// </summary>
+[Serializable]
+public class SC_StoreSale : SC_Base
+{
+}

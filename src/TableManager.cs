@@ -41,6 +41,9 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private Dictionary<long, TBShop> m_shops;
     private Dictionary<long, TBStore> m_stores;
     private List<TBPackageItem> m_packageItems;
+    private Dictionary<long, TBBooster> m_boosters;
+    private List<TBTreasureChest> m_treasureChests;
+    private List<TBRoulette> m_roulettes;
 
     private void Awake()
     {
@@ -71,6 +74,9 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_shops = loadTable<TBShop>("TBShop").ToDictionary(row => row.Idx);
         m_stores = loadTable<TBStore>("TBStore").ToDictionary(row => row.Idx);
         m_packageItems = loadTable<TBPackageItem>("TBPackageItem");
+        m_boosters = loadTable<TBBooster>("TBBooster").ToDictionary(row => row.Idx);
+        m_treasureChests = loadTable<TBTreasureChest>("TBTreasureChest");
+        m_roulettes = loadTable<TBRoulette>("TBRoulette");
     }
 
     private List<T> loadTable<T>(string name)
@@ -304,5 +310,20 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public List<TBPackageItem> GetPackageItemList(long packageIdx)
     {
         return m_packageItems.Where(row => row.PackageIdx == packageIdx).ToList();
+    }
+
+    public TBBooster GetBooster(long idx)
+    {
+        return find(m_boosters, idx);
+    }
+
+    public List<TBTreasureChest> getTreasureChests(string chestType)
+    {
+        return m_treasureChests.Where(row => row.ChestType == chestType).ToList();
+    }
+
+    public List<TBRoulette> getRouletteList()
+    {
+        return m_roulettes;
     }
 }

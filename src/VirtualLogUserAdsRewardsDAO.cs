@@ -9,6 +9,26 @@ using System;
 /// </summary>
 public class VirtualLogUserAdsRewardsDAO
 {
+	public bool isEnableCashDate()
+	{
+		return isPassed(VirtualLogUserAdsRewardDB.get().nextCashDate);
+	}
+
+	public bool isEnableGoldDate()
+	{
+		return isPassed(VirtualLogUserAdsRewardDB.get().nextGoldDate);
+	}
+
+	public bool isEnableHookDate()
+	{
+		return isPassed(VirtualLogUserAdsRewardDB.get().nextHookDate);
+	}
+
+	public bool isEnableRouletteDate()
+	{
+		return isPassed(VirtualLogUserAdsRewardDB.get().nextRouletteDate);
+	}
+
 	public string readNextGoldDate()
 	{
 		return VirtualLogUserAdsRewardDB.get().nextGoldDate;

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections.Generic;
 
 #endregion
 
@@ -111,5 +112,79 @@ public class VirtualUserGameDAO
 	public void checkUserHaveEnoughCash(int uidx, int price, out eServerError error)
 	{
 		error = readUserGame(uidx).cash >= price ? eServerError.ERR_NONE : eServerError.ERR_NOT_ENOUGH_CASH;
+	}
+
+	public long receiveAdsCashReward(int uidx, out eServerError error)
+	{
+		int min, max;
+		new VirtualAdsRewardsDAO().readCashReward(uidx, out min, out max, out error);
+		VirtualLogUserAdsRewardDB.get().nextCashDate = nextDate("ads_cash_interval");
+		return payAdsReward(uidx, "c", UnityEngine.Random.Range(min, max + 1));
+	}
+
+	public long receiveAdsGoldReward(int uidx, out eServerError error)
+	{
+		int min, max;
+		new VirtualAdsRewardsDAO().readGoldReward(uidx, out min, out max, out error);
+		VirtualLogUserAdsRewardDB.get().nextGoldDate = nextDate("ads_gold_interval");
+		return payAdsReward(uidx, "g", UnityEngine.Random.Range(min, max + 1));
+	}
+
+	public long receiveAdsHookReward(int uidx, out eServerError error)
+	{
+		int min, max;
+		new VirtualAdsRewardsDAO().readHookReward(uidx, out min, out max, out error);
+		VirtualLogUserAdsRewardDB.get().nextHookDate = nextDate("ads_hook_interval");
+		return payAdsReward(uidx, "h", UnityEngine.Random.Range(min, max + 1));
+	}
+
+	/// <summary>
+	/// A roulette row drawn by its weight; selectRowId is the row.
+	/// </summary>
+	public long receiveAdsRouletteReward(int uidx, out int selectRowId, out eServerError error)
+	{
+		TBRoulette row = VirtualFishGradeProbabilitiesDAO.roll(TableManager.Instance.getRouletteList(), r => r.Ptg);
+		selectRowId = (int) row.Idx;
+		error = eServerError.ERR_NONE;
+		VirtualLogUserAdsRewardDB.get().nextRouletteDate = nextDate("ads_roulette_interval");
+		return payAdsReward(uidx, row.ItemType, row.ItemCount);
+	}
+
+	/// <summary>
+	/// The free gift of the global ads_free_gift_reward ("GOLD|min|max"), once its date has come.
+	/// </summary>
+	public void receiveAdsFreeGift(int uidx, out long rewardCount, out string rewardType, out eServerError error)
+	{
+		string[] reward = TableManager.Instance.GetGlobalStr("ads_free_gift_reward").Split('|');
+		rewardType = reward[0];
+		rewardCount = 0;
+
+		int active;
+		new VirtualLogUserAdsRewardsDAO().refreshFreeGiftDateIfActive(out active);
+		if (0 == active)
+		{
+			error = eServerError.ERR_NOT_YET_WHATCH_ADS_TIME;
+			return;
+		}
+
+		VirtualLogUserAdsRewardDB.get().nextFreeGiftDate = nextDate("ads_free_gift_interval");
+		var codes = new Dictionary<string, string> { { "GOLD", "g" }, { "CASH", "c" }, { "HOOK", "h" } };
+		rewardCount = payAdsReward(uidx, codes[rewardType], UnityEngine.Random.Range(int.Parse(reward[1]), int.Parse(reward[2]) + 1));
+		error = eServerError.ERR_NONE;
+	}
+
+	private long payAdsReward(int uidx, string itemType, int count)
+	{
+		VirtualUserGameDB game = readUserGame(uidx);
+		game.addItem(itemType, count);
+		VirtualDB.update(game);
+		VirtualDB.update(VirtualLogUserAdsRewardDB.get());
+
+		return count;
+	}
+
+	private static string nextDate(string intervalKey)
+	{
+		return DateTime.Now.AddSeconds(TableManager.Instance.GetGlobalInt(intervalKey)).ToString();
 	}
 }

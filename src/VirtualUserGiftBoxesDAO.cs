@@ -30,6 +30,25 @@ public class VirtualUserGiftBoxesDAO
 		}
 	}
 
+	/// <summary>
+	/// Puts a level's rewards into the gift box.
+	/// </summary>
+	public void sendLevelUpReward(int uidx, List<TBGameLevel.LevelUpReward> rewards)
+	{
+		foreach (TBGameLevel.LevelUpReward reward in rewards)
+		{
+			send(uidx, "level_up", reward.RewardType, reward.RewardIdx, (int) reward.RewardCount);
+		}
+	}
+
+	/// <summary>
+	/// Puts one prize into the gift box.
+	/// </summary>
+	public void sendItem(int uidx, string title, string itemType, long itemIdx, int itemCount)
+	{
+		send(uidx, title, itemType, itemIdx, itemCount);
+	}
+
 	private void send(int uidx, string title, string itemType, long itemIdx, int itemCount)
 	{
 		VirtualUserGiftBoxDB db = VirtualUserGiftBoxDB.get();

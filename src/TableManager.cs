@@ -44,6 +44,10 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private Dictionary<long, TBBooster> m_boosters;
     private List<TBTreasureChest> m_treasureChests;
     private List<TBRoulette> m_roulettes;
+    private Dictionary<long, TBTodayGift> m_todayGifts;
+    private List<TBAttendanceReward> m_attendanceRewards;
+    private List<TBCoupon> m_coupons;
+    private List<TBStarterSupport> m_starterSupports;
 
     private void Awake()
     {
@@ -77,6 +81,10 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_boosters = loadTable<TBBooster>("TBBooster").ToDictionary(row => row.Idx);
         m_treasureChests = loadTable<TBTreasureChest>("TBTreasureChest");
         m_roulettes = loadTable<TBRoulette>("TBRoulette");
+        m_todayGifts = loadTable<TBTodayGift>("TBTodayGift").ToDictionary(row => row.Idx);
+        m_attendanceRewards = loadTable<TBAttendanceReward>("TBAttendanceReward");
+        m_coupons = loadTable<TBCoupon>("TBCoupon");
+        m_starterSupports = loadTable<TBStarterSupport>("TBStarterSupport");
     }
 
     private List<T> loadTable<T>(string name)
@@ -325,5 +333,30 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public List<TBRoulette> getRouletteList()
     {
         return m_roulettes;
+    }
+
+    public TBTodayGift getTodayGift(long idx)
+    {
+        return find(m_todayGifts, idx);
+    }
+
+    public int getTodayGiftCount()
+    {
+        return m_todayGifts.Count;
+    }
+
+    public List<TBAttendanceReward>.Enumerator getAttendanceRewardEnumerator()
+    {
+        return m_attendanceRewards.GetEnumerator();
+    }
+
+    public TBCoupon getCoupon(string code)
+    {
+        return m_coupons.FirstOrDefault(row => row.Code == code);
+    }
+
+    public TBStarterSupport getStarterSupport()
+    {
+        return m_starterSupports.FirstOrDefault();
     }
 }

@@ -173,6 +173,19 @@ public class VirtualUserGameDAO
 		error = eServerError.ERR_NONE;
 	}
 
+	/// <summary>
+	/// The reward of the day's share number count (global sns_share_N, in gold) to the gift box,
+	/// counting the share.
+	/// </summary>
+	public void giveShareReward(int uidx, int count)
+	{
+		new VirtualUserGiftBoxesDAO().sendItem(uidx, "share", Global.ItemType.currency.ToString(), VirtualConfigGame.CURRENCY_IDX.GOLD, TableManager.Instance.GetGlobalInt("sns_share_" + count));
+
+		VirtualLogUserSNSShareDB share = VirtualLogUserSNSShareDB.get();
+		share.share_count++;
+		VirtualDB.update(share);
+	}
+
 	private long payAdsReward(int uidx, string itemType, int count)
 	{
 		VirtualUserGameDB game = readUserGame(uidx);

@@ -41,6 +41,11 @@ public class VirtualUserGiftBoxesDAO
 		}
 	}
 
+	public void sendCouponReward(int uidx, TBCoupon coupon)
+	{
+		send(uidx, "coupon", coupon.ItemType, coupon.ItemIdx, coupon.ItemCount);
+	}
+
 	/// <summary>
 	/// Puts one prize into the gift box.
 	/// </summary>

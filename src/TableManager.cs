@@ -48,6 +48,7 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private List<TBAttendanceReward> m_attendanceRewards;
     private List<TBCoupon> m_coupons;
     private List<TBStarterSupport> m_starterSupports;
+    private Dictionary<long, TBFishBook> m_fishBooks;
 
     private void Awake()
     {
@@ -85,6 +86,7 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_attendanceRewards = loadTable<TBAttendanceReward>("TBAttendanceReward");
         m_coupons = loadTable<TBCoupon>("TBCoupon");
         m_starterSupports = loadTable<TBStarterSupport>("TBStarterSupport");
+        m_fishBooks = loadTable<TBFishBook>("TBFishBook").ToDictionary(row => row.Idx);
     }
 
     private List<T> loadTable<T>(string name)
@@ -358,5 +360,15 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public TBStarterSupport getStarterSupport()
     {
         return m_starterSupports.FirstOrDefault();
+    }
+
+    public TBGoldenTime getGoldenTime(long idx)
+    {
+        return find(m_goldenTimes, idx);
+    }
+
+    public TBFishBook GetFishBook(long idx)
+    {
+        return find(m_fishBooks, idx);
     }
 }

@@ -44,4 +44,18 @@ public class VirtualFishBooksDAO
 			VirtualDB.update(book);
 		}
 	}
+
+	public void removeNewAlert(int uidx)
+	{
+		VirtualFishBookDB book = VirtualFishBookDB.get();
+		book.newMapIdx.Clear();
+		VirtualDB.update(book);
+	}
+
+	public TBFishBook readFishBookByIdx(int uidx, long idx, out eServerError error)
+	{
+		TBFishBook fishBook = TableManager.Instance.GetFishBook(idx);
+		error = null == fishBook ? eServerError.ERR_NOT_EXIST_FISH_DOCUMENT : eServerError.ERR_NONE;
+		return fishBook;
+	}
 }

@@ -1,5 +1,6 @@
 #region
 
+using System.Collections.Generic;
 using System.Linq;
 
 #endregion
@@ -91,5 +92,33 @@ public class VirtualLogUserCaughtFishesDAO
 		}
 
 		VirtualDB.update(db);
+	}
+
+	/// <summary>
+	/// Kinds of fish caught, map by map.
+	/// </summary>
+	public List<SC_FishBook.FishCount> readCaughtFishSpeciesCountPerMapGroup(int uidx)
+	{
+		return VirtualLogUserCaughtFishDB.get().fishes.Select(f => new SC_FishBook.FishCount
+		{
+			map_idx = f.map_idx,
+			fish_count = readCaughtFishSpeciesCountByMap(uidx, f.map_idx)
+		}).ToList();
+	}
+
+	public List<VirtualLogUserCaughtFishDB.Fish.Info> readCaughtFishesByMap(int uidx, int mapIdx)
+	{
+		VirtualLogUserCaughtFishDB.Fish fish = VirtualLogUserCaughtFishDB.get().fishes.FirstOrDefault(f => f.map_idx == mapIdx);
+		return null == fish ? new List<VirtualLogUserCaughtFishDB.Fish.Info>() : fish.infos;
+	}
+
+	/// <summary>
+	/// ERR_CAN_NOT_REWARD unless every one of the fish was caught on the map at the grade or above.
+	/// </summary>
+	public void checkCaughtFishByIdxArrayAndGrade(int uidx, int mapIdx, List<long> fishIdxs, int grade, out eServerError error)
+	{
+		List<VirtualLogUserCaughtFishDB.Fish.Info> caught = readCaughtFishesByMap(uidx, mapIdx);
+		bool all = fishIdxs.All(fishIdx => caught.Any(info => info.fish_idx == fishIdx && info.grade >= grade));
+		error = all ? eServerError.ERR_NONE : eServerError.ERR_CAN_NOT_REWARD;
 	}
 }

@@ -51,6 +51,7 @@ public class AppController : SingletonMonoBehaviour<AppController>
         AdmitCode = (string) json["admit_code"];
         PFName = (string) json["pf_name"];
         PFImg = (string) json["pf_img"];
+        SingletonMonoBehaviour<AdManager>.Instance.removeAds = 1 == (long) json["remove_ads"];
 
         Packet.Lobby(UIdx, AdmitCode, gameObject, OnLobby);
     }

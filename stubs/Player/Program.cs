@@ -3,6 +3,8 @@
 // a touch of the player or for what a missing scene would do:
 //   packet <Method> [args]   calls Zenderex.Network.Packet.<Method> with UIdx/AdmitCode from
 //                            AppController and the other arguments from the line; prints the reply
+//   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
+//   click <object>/<method>  calls the method (what its button would call) on the named object
 //   show                     the active objects with their texts, sprite names and button states
 //   wait <seconds>           runs frames
 //   quit
@@ -35,6 +37,12 @@ public static class Program
                 {
                     case "packet":
                         SendPacket(words[1], words.Skip(2).ToArray());
+                        break;
+                    case "add":
+                        Add(words[1], words.Skip(2).ToArray());
+                        break;
+                    case "click":
+                        Click(words[1], words.Skip(2).ToArray());
                         break;
                     case "show":
                         Show();
@@ -80,6 +88,38 @@ public static class Program
                 throw new ArgumentException("Packet." + name + " needs " + p.Name);
         }
         method.Invoke(null, values.ToArray());
+    }
+
+    static void Add(string typeName, string[] settings)
+    {
+        var go = new GameObject(typeName);
+        go.SetActive(false);
+        Component component = go.AddComponent(Resources.FindType(typeName));
+        Resources.FillBlanks(component);
+        foreach (string setting in settings)
+        {
+            string[] pair = setting.Split('=', 2);
+            FieldInfo field = component.GetType().GetField(pair[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            field.SetValue(component, Parse(pair[1], field.FieldType));
+        }
+        go.SetActive(true);
+    }
+
+    static void Click(string target, string[] args)
+    {
+        string[] parts = target.Split('/');
+        GameObject go = GameObject.Find(parts[0]) ?? throw new ArgumentException("no active object " + parts[0]);
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            MethodInfo method = c.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (method != null)
+            {
+                ParameterInfo[] ps = method.GetParameters();
+                method.Invoke(c, ps.Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
+                return;
+            }
+        }
+        throw new ArgumentException("no method " + parts[1] + " on " + parts[0]);
     }
 
     static object Parse(string text, Type type)

@@ -96,8 +96,15 @@ public class AppController : SingletonMonoBehaviour<AppController>
         }
     }
 
+    /// <summary>
+    /// A message box with the error code of the reply.
+    /// </summary>
     public void DefaultErrorHandler(IDictionary json)
     {
         CDebug.errorFormat("Server error {0}", json["code"]);
+        SingletonMonoBehaviour<ViewControllerManager>.Instance.ShowMessageBox(
+            SingletonMonoBehaviour<TableManager>.Instance.GetString("common_error"),
+            SingletonMonoBehaviour<TableManager>.Instance.GetString("common_error_code", json["code"]),
+            gameObject, null, null);
     }
 }

@@ -4,6 +4,7 @@
 public class TBGroundBait
 {
     public long Idx { get; set; }
+    public string NameCode { get; set; }
     public string OptionGrade { get; set; }
     public string OptionRare { get; set; }
     public long SellPrice { get; set; }

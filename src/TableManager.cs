@@ -49,6 +49,7 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private List<TBCoupon> m_coupons;
     private List<TBStarterSupport> m_starterSupports;
     private Dictionary<long, TBFishBook> m_fishBooks;
+    private Dictionary<long, TBCurrency> m_currencies;
 
     private void Awake()
     {
@@ -87,6 +88,7 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_coupons = loadTable<TBCoupon>("TBCoupon");
         m_starterSupports = loadTable<TBStarterSupport>("TBStarterSupport");
         m_fishBooks = loadTable<TBFishBook>("TBFishBook").ToDictionary(row => row.Idx);
+        m_currencies = loadTable<TBCurrency>("TBCurrency").ToDictionary(row => row.Idx);
     }
 
     private List<T> loadTable<T>(string name)
@@ -134,6 +136,16 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public TBGameLevel GetGameLevel(long level)
     {
         return find(m_gameLevels, level);
+    }
+
+    public bool ExistGameLevel(long level)
+    {
+        return m_gameLevels.ContainsKey(level);
+    }
+
+    public long GetGameLevelMax()
+    {
+        return m_gameLevels.Keys.Max();
     }
 
     /// <summary>
@@ -370,5 +382,10 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     public TBFishBook GetFishBook(long idx)
     {
         return find(m_fishBooks, idx);
+    }
+
+    public TBCurrency GetCurrency(long idx)
+    {
+        return find(m_currencies, idx);
     }
 }

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using UnityEngine;
 
 #endregion
 
@@ -30,5 +31,56 @@ public static class Util
 
         boostValue = eventMap.Boost_value;
         return true;
+    }
+
+    /// <summary>
+    /// 1234567 as "1,234,567".
+    /// </summary>
+    public static string GetComma(long value)
+    {
+        return string.Format("{0:#,0}", value);
+    }
+
+    /// <summary>
+    /// The component of the child (by path) of the object; null when there is none.
+    /// </summary>
+    public static T GetComponentInChildren<T>(GameObject parent, string childName) where T : Component
+    {
+        Transform child = parent.transform.Find(childName);
+        return null == child ? null : child.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The item's name from its table row; tools are named by the rod or reel of their enchant row.
+    /// </summary>
+    public static string GetItemName(string itemType, long itemIdx)
+    {
+        TableManager table = TableManager.Instance;
+        string nameCode = null;
+        switch (itemType)
+        {
+            case "rod":
+                TBRodEnchant rod = table.GetRodEnchant(itemIdx);
+                nameCode = null == rod ? null : table.GetRod(rod.RodIdx).NameCode;
+                break;
+            case "reel":
+                TBReelEnchant reel = table.GetReelEnchant(itemIdx);
+                nameCode = null == reel ? null : table.GetReel(reel.ReelIdx).NameCode;
+                break;
+            case "fish_line":
+                nameCode = null == table.GetFishLine(itemIdx) ? null : table.GetFishLine(itemIdx).NameCode;
+                break;
+            case "fish_bait":
+                nameCode = null == table.GetFishBait(itemIdx) ? null : table.GetFishBait(itemIdx).NameCode;
+                break;
+            case "ticket":
+                nameCode = null == table.GetTicket(itemIdx) ? null : table.GetTicket(itemIdx).NameCode;
+                break;
+            case "currency":
+                nameCode = null == table.GetCurrency(itemIdx) ? null : table.GetCurrency(itemIdx).NameCode;
+                break;
+        }
+
+        return null == nameCode ? string.Empty : table.GetString(nameCode);
     }
 }

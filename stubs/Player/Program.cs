@@ -3,6 +3,9 @@
 // a touch of the player or for what a missing scene would do:
 //   packet <Method> [args]   calls Zenderex.Network.Packet.<Method> with UIdx/AdmitCode from
 //                            AppController and the other arguments from the line; prints the reply
+//   open <panel> [k=v ...]   opens a popup through ViewControllerManager with that intent
+//                            (values: 3 int, 3L long, true, "text"/text string)
+//   click <method> [args]    calls the method on the top popup (what its button would call)
 //   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
 //   click <object>/<method>  calls the method (what its button would call) on the named object
 //   show                     the active objects with their texts, sprite names and button states
@@ -37,6 +40,9 @@ public static class Program
                 {
                     case "packet":
                         SendPacket(words[1], words.Skip(2).ToArray());
+                        break;
+                    case "open":
+                        ViewControllerManager.Instance.CreateViewController(words[1], Intent(words.Skip(2)));
                         break;
                     case "add":
                         Add(words[1], words.Skip(2).ToArray());
@@ -105,10 +111,27 @@ public static class Program
         go.SetActive(true);
     }
 
+    static Dictionary<string, object> Intent(IEnumerable<string> settings)
+    {
+        var intent = new Dictionary<string, object>();
+        foreach (string setting in settings)
+        {
+            string[] pair = setting.Split('=', 2);
+            string v = pair[1];
+            intent[pair[0]] = v.EndsWith("L") && long.TryParse(v.TrimEnd('L'), out long l) ? l
+                : int.TryParse(v, out int i) ? i
+                : bool.TryParse(v, out bool b) ? b
+                : (object)v.Trim('"');
+        }
+        return intent;
+    }
+
     static void Click(string target, string[] args)
     {
-        string[] parts = target.Split('/');
-        GameObject go = GameObject.Find(parts[0]) ?? throw new ArgumentException("no active object " + parts[0]);
+        string[] parts = target.Contains('/') ? target.Split('/') : new[] { null, target };
+        GameObject go = parts[0] == null
+            ? UnityEngine.Object.FindObjectsOfType<ViewController>().LastOrDefault()?.gameObject ?? throw new ArgumentException("no popup open")
+            : GameObject.Find(parts[0]) ?? throw new ArgumentException("no active object " + parts[0]);
         foreach (Component c in go.GetComponents<Component>())
         {
             MethodInfo method = c.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -119,7 +142,7 @@ public static class Program
                 return;
             }
         }
-        throw new ArgumentException("no method " + parts[1] + " on " + parts[0]);
+        throw new ArgumentException("no method " + parts[1] + " on " + go.name);
     }
 
     static object Parse(string text, Type type)

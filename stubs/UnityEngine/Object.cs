@@ -79,7 +79,7 @@ namespace UnityEngine
                 obj.m_destroyed = true;
         }
 
-        public static void Destroy(Object obj, float delay) => Destroy(obj);
+        public static void Destroy(Object obj, float delay) => PlayerLoop.DestroyLater(obj, Time.time + delay);
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -8,10 +8,19 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
+        static readonly List<KeyValuePair<Object, float>> s_destroyLater = new List<KeyValuePair<Object, float>>();
+
+        internal static void DestroyLater(Object obj, float time) => s_destroyLater.Add(new KeyValuePair<Object, float>(obj, time));
+
         public static void Frame()
         {
             Time.time += Time.deltaTime;
             Time.frameCount++;
+            foreach (KeyValuePair<Object, float> due in s_destroyLater.Where(d => d.Value <= Time.time).ToList())
+            {
+                s_destroyLater.Remove(due);
+                Object.Destroy(due.Key);
+            }
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour b in live.Where(b => !b.m_started))
             {
@@ -48,6 +57,7 @@ namespace UnityEngine
         public static void Reset()
         {
             PlayerPrefs.Forget();
+            s_destroyLater.Clear();
             foreach (GameObject go in GameObject.s_scene.ToArray())
                 Object.Destroy(go);
             Time.time = 0f;

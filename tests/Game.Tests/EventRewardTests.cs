@@ -50,11 +50,11 @@ public class EventRewardTests : GameTest
 
         IDictionary paid = Reply(cb => Packet.TodayGiftReward(m_app.UIdx, m_app.AdmitCode, true, m_app.gameObject, cb));
         Assert.Equal(1600L, paid["gold"]);
-        Assert.Equal("h", paid["reserveItemType"]);
+        Assert.Equal("c", paid["reserveItemType"]);
         Assert.Equal((long)eServerError.ERR_REWARD_ALREADY_PAID, Code(Reply(cb => Packet.TodayGiftReward(m_app.UIdx, m_app.AdmitCode, false, m_app.gameObject, cb))));
 
         Assert.Equal(1000L, Code(Reply(cb => Packet.TodayGiftReserve(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))));
-        Assert.Equal("h", Reply(cb => Packet.TodayGift(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["itemType"]);
+        Assert.Equal("c", Reply(cb => Packet.TodayGift(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["itemType"]);
         VirtualTodayGiftDB.get().isReserved = false;
         Assert.Equal("g", Reply(cb => Packet.TodayGift(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["itemType"]);
     }

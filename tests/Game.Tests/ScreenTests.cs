@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ScreenTests : GameTest
+{
+    public ScreenTests()
+    {
+        StartGame();
+    }
+
+    static ViewController Open(string panel, Dictionary<string, object> intent = null, ViewController.OnIntentCallBack callBack = null) =>
+        ViewControllerManager.Instance.CreateViewController(panel, intent, callBack);
+
+    static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
+
+    static T Top<T>() where T : ViewController => Object.FindObjectsOfType<T>().Last();
+
+    [Fact]
+    public void TheTodayGiftPopupOffersPaysAndThenOffersAReservation()
+    {
+        var popup = (UITodayGiftPopupController)Open("Panel(UITodayGiftPopup)");
+        Assert.Equal("X 300", Text(popup, "m_itemCount"));
+        Assert.True(popup.transform.Find("m_recvButton").gameObject.activeSelf);
+
+        popup.onRecvNormalClick();
+        Assert.Equal(1300, AppController.Instance.Gold);
+        Assert.Equal("Come back tomorrow", Text(popup, "m_title1"));
+        Assert.True(popup.transform.Find("m_reserveButton").gameObject.activeSelf);
+
+        popup.onRecvReserveClick();
+        Assert.True(VirtualTodayGiftDB.get().isReserved);
+        Assert.True(popup == null);
+    }
+
+    [Fact]
+    public void TheTodayGiftByAdPaysTwice()
+    {
+        var popup = (UITodayGiftPopupController)Open("Panel(UITodayGiftPopup)");
+
+        popup.onRecvAdsClick();
+
+        Assert.Equal(1600, AppController.Instance.Gold);
+    }
+
+    [Fact]
+    public void AnErrorReplyShowsTheMessageBoxWithItsCode()
+    {
+        VirtualTodayGiftDB.get().recvTodayGiftDate = System.DateTime.Today.ToString();
+        var popup = (UITodayGiftPopupController)Open("Panel(UITodayGiftPopup)");
+
+        popup.onRecvNormalClick();
+
+        Assert.Equal("Error code 2025", Text(Top<UIMessageBoxController>(), "m_text"));
+        Top<UIMessageBoxController>().onOkClick();
+        Assert.Empty(Object.FindObjectsOfType<UIMessageBoxController>());
+    }
+
+    [Fact]
+    public void TheLevelInfoShowsLevelAndNextRewardsAndOpensTheVipInfo()
+    {
+        AppController.Instance.Exp = 25;
+        var popup = (UILevelInfoPopupController)Open("Panel(UILevelInfoPopup)");
+        PlayerLoop.Frame();
+
+        Assert.Equal("1", Text(popup, "m_uiLevel"));
+        Assert.Equal("25%", Text(popup, "m_uiGaugePercent"));
+        Assert.Equal("1,000 Gold", Text(popup, "Reward0/Label(Value)"));
+        Assert.False(popup.transform.Find("Reward2").gameObject.activeSelf);
+
+        popup.OnShowVipInfoClick();
+        PlayerLoop.Frame();
+        UIVipInfoController vip = Top<UIVipInfoController>();
+        Assert.Equal("VIP 0", Text(vip, "m_uiVipLevel"));
+        Assert.Equal("VIP 0", Text(vip, "m_uiTitle"));
+        Assert.False(vip.transform.Find("m_uiLeftButton").gameObject.activeSelf);
+        vip.OnVipInfoNextClick();
+        Assert.Equal("VIP 1", Text(vip, "m_uiTitle"));
+    }
+
+    [Fact]
+    public void ClosingAPopupHandsItsReturnToTheOpener()
+    {
+        Dictionary<string, object> returned = null;
+        var vip = (UIVipInfoController)Open("Panel(UIVipInfo)", null, r => returned = r);
+
+        vip.OnVipInfoCloseClick();
+
+        Assert.Equal(false, returned["check_return"]);
+        Assert.True(vip == null);
+    }
+}

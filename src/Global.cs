@@ -86,8 +86,11 @@ public class Global
         two_msg,
     }
 
+    /// <summary>
+    /// How Util.coRemainTimeCheck shows a countdown; the screens also pass it as its number.
+    /// </summary>
     public enum REMAIN_STYLE
     {
-        NORMAL,
+        NORMAL = -1,
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Ground bait row loaded by TableManager: its grade and rare bonuses ("key|bonus", empty for none).
 /// </summary>
@@ -8,4 +10,5 @@ public class TBGroundBait
     public string OptionGrade { get; set; }
     public string OptionRare { get; set; }
     public long SellPrice { get; set; }
+    public List<TBOptionExplain> OptionExplainList { get; set; }
 }

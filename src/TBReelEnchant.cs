@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Reel enchant row loaded by TableManager: the reel it belongs to and its durability.
 /// </summary>
@@ -15,4 +17,5 @@ public class TBReelEnchant
     public long NextIdx { get; set; }
     public long EnchantPrice { get; set; }
     public int SuccessRate { get; set; }
+    public List<TBOptionExplain> OptionExplainList { get; set; }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Rod enchant row loaded by TableManager: the rod it belongs to and its durability.
 /// </summary>
@@ -18,4 +20,5 @@ public class TBRodEnchant
     public long NextIdx { get; set; }
     public long EnchantPrice { get; set; }
     public int SuccessRate { get; set; }
+    public List<TBOptionExplain> OptionExplainList { get; set; }
 }

@@ -8,4 +8,5 @@ public class TBTicket
     public long Type { get; set; }
     public long Value { get; set; }
     public long SellPrice { get; set; }
+    public string InfoCode { get; set; }
 }

@@ -388,4 +388,13 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     {
         return find(m_currencies, idx);
     }
+
+    /// <summary>
+    /// The map the fish lives on.
+    /// </summary>
+    public TBMap findMapFromFish(long fishIdx)
+    {
+        TBFish fish = GetFish(fishIdx);
+        return null == fish ? null : GetMap(fish.MapIdx);
+    }
 }

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections;
 using UnityEngine;
 
 #endregion
@@ -82,5 +83,56 @@ public static class Util
         }
 
         return null == nameCode ? string.Empty : table.GetString(nameCode);
+    }
+
+    /// <summary>
+    /// Counts down to endTime on the label once a second ("hh:mm:ss", or what format makes of the
+    /// hours, minutes and seconds left), then calls onEnd(true).
+    /// </summary>
+    public static IEnumerator coRemainTimeCheck(string endTime, UILabel label, int style, Action<bool> onEnd, Func<int, int, int, string> format = null)
+    {
+        DateTime end = DateTime.Parse(endTime);
+        label.gameObject.SetActive(true);
+        while (DateTime.Now < end)
+        {
+            TimeSpan remain = end - DateTime.Now;
+            int hours = (int) remain.TotalHours;
+            label.text = null == format ? string.Format("{0:d2}:{1:d2}:{2:d2}", hours, remain.Minutes, remain.Seconds) : format(hours, remain.Minutes, remain.Seconds);
+            yield return new WaitForSeconds(1f);
+        }
+
+        if (null != onEnd)
+        {
+            onEnd(true);
+        }
+    }
+
+    public static IEnumerator coRemainTimeCheck(string endTime, UILabel label, Global.REMAIN_STYLE style, Action<bool> onEnd, Func<int, int, int, string> format = null)
+    {
+        return coRemainTimeCheck(endTime, label, (int) style, onEnd, format);
+    }
+
+    /// <summary>
+    /// The length of the animator's clip of that name; 0 when it has none.
+    /// </summary>
+    public static float getAnimationLength(Animator animator, string clipName)
+    {
+        foreach (AnimationClip clip in animator.runtimeAnimatorController.animationClips)
+        {
+            if (clip.name == clipName)
+            {
+                return clip.length;
+            }
+        }
+
+        return 0f;
+    }
+
+    /// <summary>
+    /// A fish line's length, 150 as "150m".
+    /// </summary>
+    public static string fishLineToStandardUnit(long length)
+    {
+        return string.Format("{0}m", length);
     }
 }

@@ -16,6 +16,11 @@ public class ViewControllerManager : SingletonMonoBehaviour<ViewControllerManage
     /// </summary>
     public bool IsCheckDontCreateContents { get; set; }
 
+    /// <summary>
+    /// Set while an ad plays, so the return from the ad asks nothing.
+    /// </summary>
+    public bool isDontShowApplicationPauseMessageBox { get; set; }
+
     public ViewController CreateViewController(string panel, Dictionary<string, object> intent, ViewController.OnIntentCallBack callBack = null)
     {
         GameObject view = Instantiate(Resources.Load<GameObject>("UI/" + panel), transform);
@@ -101,5 +106,72 @@ public class ViewControllerManager : SingletonMonoBehaviour<ViewControllerManage
     {
         AppController app = SingletonMonoBehaviour<AppController>.Instance;
         CDebug.logFormat("Gold {0}, cash {1}, hooks {2}", app.Gold, app.Cash, app.Hook);
+    }
+
+    /// <summary>
+    /// A reply whose rewards went to the gift box (isGift 1): the gifts are taken into the player's
+    /// bag and balances, and the message shows.
+    /// </summary>
+    public void requestAllGifts(IDictionary json, string message)
+    {
+        if (json.Contains("isGift") && 1L == System.Convert.ToInt64(json["isGift"]))
+        {
+            AppController app = SingletonMonoBehaviour<AppController>.Instance;
+            new VirtualUserGiftBoxesDAO().receiveAllGifts((int) app.UIdx);
+            VirtualDBManager.Instance.saveUpdateDB();
+
+            VirtualUserGameDB game = new VirtualUserGameDAO().readUserGame((int) app.UIdx);
+            Dictionary<string, object> balances = new Dictionary<string, object>();
+            balances.Add("gold", game.gold);
+            balances.Add("cash", game.cash);
+            balances.Add("hook", game.hook);
+            app.RecvCommonCurrency(balances);
+            UpdateCash();
+        }
+
+        ShowToast(message);
+    }
+
+    /// <summary>
+    /// Upgrades the equipped rod one enchant step; callBack gets the result once it is done.
+    /// </summary>
+    public void openRodUpgrade(ViewController.OnIntentCallBack callBack)
+    {
+        AppController app = SingletonMonoBehaviour<AppController>.Instance;
+        Zenderex.Network.Packet.ItemBag(app.UIdx, app.AdmitCode, gameObject, bag =>
+        {
+            foreach (IDictionary item in (IList) bag["items"])
+            {
+                if ("rod" == (string) item["item_type"] && "y" == (string) item["equipped"])
+                {
+                    Zenderex.Network.Packet.ItemEnchant(app.UIdx, app.AdmitCode, VirtualConfigGame.ENCHANT_TYPE.NORMAL, (long) item["user_item_idx"], "rod", gameObject, json =>
+                    {
+                        if ((long) eServerError.ERR_NONE != (long) json["code"])
+                        {
+                            app.DefaultErrorHandler(json);
+                            return;
+                        }
+
+                        Dictionary<string, object> result = new Dictionary<string, object>();
+                        result.Add("enchant", json["enchant"]);
+                        callBack(result);
+                    });
+                    return;
+                }
+            }
+        });
+    }
+
+    /// <summary>
+    /// The lobby's root view, opened as the lobby scene would hold it.
+    /// </summary>
+    public LobbyRootViewController GetLobbyViewController()
+    {
+        LobbyRootViewController lobby = FindObjectOfType<LobbyRootViewController>();
+        if (null == lobby)
+        {
+            lobby = Instantiate(Resources.Load<GameObject>("UI/Panel(LobbyRoot)")).GetComponent<LobbyRootViewController>();
+        }
+        return lobby;
     }
 }

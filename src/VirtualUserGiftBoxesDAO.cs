@@ -54,6 +54,21 @@ public class VirtualUserGiftBoxesDAO
 		send(uidx, title, itemType, itemIdx, itemCount);
 	}
 
+	/// <summary>
+	/// Every gift waiting in the box goes into the player's bag and balances.
+	/// </summary>
+	public void receiveAllGifts(int uidx)
+	{
+		VirtualUserGiftBoxDB db = VirtualUserGiftBoxDB.get();
+		VirtualUserItemInventoriesDAO items = new VirtualUserItemInventoriesDAO();
+		foreach (VirtualUserGiftBoxDB.GiftBox gift in db.giftBoxes.Where(g => "y" != g.deleted))
+		{
+			items.giveItem(uidx, gift.item_type, gift.item_idx, gift.item_count);
+			gift.deleted = "y";
+		}
+		VirtualDB.update(db);
+	}
+
 	private void send(int uidx, string title, string itemType, long itemIdx, int itemCount)
 	{
 		VirtualUserGiftBoxDB db = VirtualUserGiftBoxDB.get();

@@ -16,6 +16,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using UnityEngine;
 using Zenderex.Network;
@@ -30,7 +31,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] words = Regex.Matches(line, "(?:\"[^\"]*\"|\\S)+").Select(m => m.Value).ToArray();
             if (words.Length == 0 || words[0].StartsWith("#"))
                 continue;
             Console.WriteLine("> " + line.Trim());
@@ -121,7 +122,7 @@ public static class Program
             intent[pair[0]] = v.EndsWith("L") && long.TryParse(v.TrimEnd('L'), out long l) ? l
                 : int.TryParse(v, out int i) ? i
                 : bool.TryParse(v, out bool b) ? b
-                : (object)v.Trim('"');
+                : (object)v.Replace("\"", "");
         }
         return intent;
     }
@@ -148,7 +149,7 @@ public static class Program
     static object Parse(string text, Type type)
     {
         if (type == typeof(string))
-            return text == "null" ? null : text;
+            return text == "null" ? null : text.Trim('"');
         if (type.IsEnum)
             return Enum.Parse(type, text);
         if (type.IsPrimitive)

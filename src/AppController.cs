@@ -28,6 +28,16 @@ public class AppController : SingletonMonoBehaviour<AppController>
     public int Hook { get; set; }
     public int MaxHook { get; set; }
 
+    /// <summary>
+    /// The player's package offers.
+    /// </summary>
+    public PlayerPackages package { get; } = new PlayerPackages();
+
+    /// <summary>
+    /// Set when a map is entered, so the packages of the map show.
+    /// </summary>
+    public bool IsStartPackage { get; set; }
+
     private void Awake()
     {
         DontDestroyOnLoad(gameObject);
@@ -73,6 +83,7 @@ public class AppController : SingletonMonoBehaviour<AppController>
         VipMaxExp = (long) game["vip_max_exp"];
         MaxHook = Convert.ToInt32(game["max_hook"]);
         RecvCommonCurrency(game);
+        package.setPackages((IList) json["packages"]);
 
         CDebug.logFormat("Lobby: {0} level {1}, gold {2}, cash {3}, hooks {4}/{5}", PFName, Level, Gold, Cash, Hook, MaxHook);
     }

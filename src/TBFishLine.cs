@@ -7,6 +7,7 @@ public class TBFishLine
     public string NameCode { get; set; }
     public long SellPrice { get; set; }
     public int Rare { get; set; }
+    public long Damage { get; set; }
     /// <summary>
     /// In metres.
     /// </summary>

@@ -10,13 +10,22 @@ public class TBPackage
     public int maxBuyCount { get; set; }
     public long coolTime { get; set; }
     public int reactiveCount { get; set; }
+    /// <summary>
+    /// Offered at all; place is where (UIPackage.ePlace flags).
+    /// </summary>
+    public bool active { get; set; }
+    public int place { get; set; }
+    public string nameCode { get; set; }
+    public string spriteName { get; set; }
+    public string maskSpriteName { get; set; }
+    public string iconPrefab { get; set; }
     public int minLevel { get; set; }
     public int maxLevel { get; set; }
 
     /// <summary>
     /// A maxLevel of 0 has no upper bound.
     /// </summary>
-    public bool isValidLevel(int level)
+    public bool isValidLevel(long level)
     {
         return level >= minLevel && (0 == maxLevel || level <= maxLevel);
     }

@@ -5,5 +5,6 @@ public class TBReel
 {
     public long Idx { get; set; }
     public string NameCode { get; set; }
+    public int Rare { get; set; }
     public long SellPrice { get; set; }
 }

@@ -8,6 +8,8 @@ public class TBReelEnchant
     public long Idx { get; set; }
     public long ReelIdx { get; set; }
     public long Durability { get; set; }
+    public int Level { get; set; }
+    public long Damage { get; set; }
     public long OptionGold { get; set; }
     public long OptionExp { get; set; }
     public long OptionFeverSkill { get; set; }

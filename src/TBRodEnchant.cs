@@ -8,6 +8,8 @@ public class TBRodEnchant
     public long Idx { get; set; }
     public long RodIdx { get; set; }
     public long Durability { get; set; }
+    public int Level { get; set; }
+    public long Damage { get; set; }
     public long OptionPowerSkill { get; set; }
     /// <summary>
     /// "grade|bonus", e.g. "a|10"; empty for none. OptionRare is "rare|bonus".

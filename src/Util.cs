@@ -135,4 +135,37 @@ public static class Util
     {
         return string.Format("{0}m", length);
     }
+
+    public static void DestroyChildAll(Transform parent)
+    {
+        foreach (Transform child in parent)
+        {
+            UnityEngine.Object.Destroy(child.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// The child (by path) of the object; null when there is none.
+    /// </summary>
+    public static GameObject GetGameObjectInChildren(GameObject parent, string childName)
+    {
+        Transform child = parent.transform.Find(childName);
+        return null == child ? null : child.gameObject;
+    }
+
+    /// <summary>
+    /// A rare level as stars, 3 as "★★★".
+    /// </summary>
+    public static string GetRare(int rare)
+    {
+        return new string('★', Math.Max(0, rare));
+    }
+
+    /// <summary>
+    /// Seconds as "mm:ss".
+    /// </summary>
+    public static string GetFormatTime(int seconds)
+    {
+        return string.Format("{0:d2}:{1:d2}", seconds / 60, seconds % 60);
+    }
 }

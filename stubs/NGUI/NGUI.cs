@@ -52,6 +52,7 @@ public class UITexture : UIWidget
 
 public class UIPanel : UIRect
 {
+    public Texture2D clipTexture;
 }
 
 public class UIButton : MonoBehaviour
@@ -86,6 +87,10 @@ public class UITweener : MonoBehaviour
     }
 
     public void PlayReverse()
+    {
+    }
+
+    public void ResetToBeginning()
     {
     }
 }

@@ -4,7 +4,7 @@
 //   packet <Method> [args]   calls Zenderex.Network.Packet.<Method> with UIdx/AdmitCode from
 //                            AppController and the other arguments from the line; prints the reply
 //   open <panel> [k=v ...]   opens a popup through ViewControllerManager with that intent
-//                            (values: 3 int, 3L long, true, "text"/text string)
+//                            (values: 3 int, 3L long, true, "text"/text string, Type{json} object)
 //   click <method> [args]    calls the method on the top popup (what its button would call)
 //   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
 //   click <object>/<method>  calls the method (what its button would call) on the named object
@@ -31,7 +31,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            string[] words = Regex.Matches(line, "(?:\"[^\"]*\"|\\S)+").Select(m => m.Value).ToArray();
+            string[] words = Regex.Matches(line, "(?:\"[^\"]*\"|\\{[^}]*\\}|\\S)+").Select(m => m.Value).ToArray();
             if (words.Length == 0 || words[0].StartsWith("#"))
                 continue;
             Console.WriteLine("> " + line.Trim());
@@ -119,7 +119,9 @@ public static class Program
         {
             string[] pair = setting.Split('=', 2);
             string v = pair[1];
-            intent[pair[0]] = v.EndsWith("L") && long.TryParse(v.TrimEnd('L'), out long l) ? l
+            int brace = v.IndexOf('{');
+            intent[pair[0]] = brace > 0 ? JsonConvert.DeserializeObject(v.Substring(brace), Resources.FindType(v.Substring(0, brace)))
+                : v.EndsWith("L") && long.TryParse(v.TrimEnd('L'), out long l) ? l
                 : int.TryParse(v, out int i) ? i
                 : bool.TryParse(v, out bool b) ? b
                 : (object)v.Replace("\"", "");

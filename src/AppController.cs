@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Zenderex.Network;
 
 #endregion
@@ -37,6 +38,20 @@ public class AppController : SingletonMonoBehaviour<AppController>
     /// Set when a map is entered, so the packages of the map show.
     /// </summary>
     public bool IsStartPackage { get; set; }
+
+    /// <summary>
+    /// The map being fished, how, and how often the line was thrown there.
+    /// </summary>
+    public long PlayMapIdx { get; set; }
+    public GameMode GameMode { get; set; }
+    public int ThrowCount { get; set; }
+    public long AutoCount { get; set; }
+    public long RetryCount { get; set; }
+
+    /// <summary>
+    /// What the world map marks as new.
+    /// </summary>
+    public Global.eWorldMapNoti worldMapNoti { get; set; }
 
     private void Awake()
     {
@@ -86,6 +101,21 @@ public class AppController : SingletonMonoBehaviour<AppController>
         package.setPackages((IList) json["packages"]);
 
         CDebug.logFormat("Lobby: {0} level {1}, gold {2}, cash {3}, hooks {4}/{5}", PFName, Level, Gold, Cash, Hook, MaxHook);
+    }
+
+    /// <summary>
+    /// Takes the entered map's counts from the /fishing/ground reply.
+    /// </summary>
+    public void RecvFishingGround(IDictionary json)
+    {
+        PlayMapIdx = (long) json["map_idx"];
+        AutoCount = (long) json["auto_count"];
+        RetryCount = (long) json["retry_count"];
+    }
+
+    public void LoadLevel(string sceneName)
+    {
+        SceneManager.LoadScene(sceneName);
     }
 
     /// <summary>

@@ -107,6 +107,23 @@ public static class Program
         {
             string[] pair = setting.Split('=', 2);
             FieldInfo field = component.GetType().GetField(pair[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Type element = field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : null;
+            if (element != null && typeof(Component).IsAssignableFrom(element) && int.TryParse(pair[1], out int count))
+            {
+                // N entries of a list of widgets, each a child as the scene would hold it.
+                var list = (System.Collections.IList)Activator.CreateInstance(field.FieldType);
+                for (int i = 0; i < count; i++)
+                {
+                    var child = new GameObject(element.Name + i);
+                    child.transform.SetParent(go.transform, false);
+                    child.transform.localPosition = new Vector3(0f, -100f * i, 0f);
+                    Component entry = child.AddComponent(element);
+                    Resources.FillBlanks(entry);
+                    list.Add(entry);
+                }
+                field.SetValue(component, list);
+                continue;
+            }
             field.SetValue(component, Parse(pair[1], field.FieldType));
         }
         go.SetActive(true);

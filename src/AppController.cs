@@ -53,10 +53,19 @@ public class AppController : SingletonMonoBehaviour<AppController>
     /// </summary>
     public Global.eWorldMapNoti worldMapNoti { get; set; }
 
+    /// <summary>
+    /// The device's country, as the ranking rows carry it.
+    /// </summary>
+    public string pluginCountryCode
+    {
+        get { return System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName.ToLower(); }
+    }
+
     private void Awake()
     {
         DontDestroyOnLoad(gameObject);
         TableManager.Instance.GetGlobalInt("max_hook");
+        SA_Singleton<FirebaseDatabaseManager>.Instance.initialize();
     }
 
     private void Start()

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections.Generic;
 using Firebase.Database;
 using UnityEngine;
-using ServiceCore;
 
 /// <summary>
 /// Test worker that hits a shared daily leaderboard from its own thread; several instances can run
@@ -54,6 +53,8 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	/// The reward count and display cap are read from the table here, before the thread starts,
 	/// because addTodayRankingAsync and setYdaRankingAsync use them from the background.
 	/// </summary>
+	private volatile bool m_isStop;
+
 	public void initialize( int id ) {
 		m_threadId = id;
 		m_helper.initialize();
@@ -70,11 +71,12 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	void startThread() {
 		ThreadStart threadStart = new ThreadStart(updateThread);
 		m_thread = new Thread( threadStart );
+		m_thread.IsBackground = true;
 		m_thread.Start();
 	}
 	
 	public void stopThread() {
-		m_thread.Abort();
+		m_isStop = true;
 	}
 	
 	/// <summary>
@@ -85,7 +87,7 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	public void updateThread() {
 		int callCount = 0;
 		bool isNewOperate = true;
-		while( true )
+		while( !m_isStop )
 		{
 			if ( isNewOperate ) {
 				// A 100 ms pause between finished operations.

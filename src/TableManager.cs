@@ -50,6 +50,8 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     private List<TBStarterSupport> m_starterSupports;
     private Dictionary<long, TBFishBook> m_fishBooks;
     private Dictionary<long, TBCurrency> m_currencies;
+    private List<TBRanking> m_rankings;
+    private List<TBRankingReward> m_rankingRewards;
 
     private void Awake()
     {
@@ -89,6 +91,8 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
         m_starterSupports = loadTable<TBStarterSupport>("TBStarterSupport");
         m_fishBooks = loadTable<TBFishBook>("TBFishBook").ToDictionary(row => row.Idx);
         m_currencies = loadTable<TBCurrency>("TBCurrency").ToDictionary(row => row.Idx);
+        m_rankings = loadTable<TBRanking>("TBRanking");
+        m_rankingRewards = loadTable<TBRankingReward>("TBRankingReward");
     }
 
     private List<T> loadTable<T>(string name)
@@ -396,5 +400,31 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     {
         TBFish fish = GetFish(fishIdx);
         return null == fish ? null : GetMap(fish.MapIdx);
+    }
+
+    public TBRanking getRanking()
+    {
+        return m_rankings.FirstOrDefault();
+    }
+
+    /// <summary>
+    /// How many ranks are paid a reward.
+    /// </summary>
+    public int getRankingRewardCount()
+    {
+        return m_rankingRewards.Count;
+    }
+
+    /// <summary>
+    /// Null for a rank that is paid nothing.
+    /// </summary>
+    public TBRankingReward getRankingReward(int ranking)
+    {
+        return m_rankingRewards.FirstOrDefault(row => row.Ranking == ranking);
+    }
+
+    public string getCountryFlagSpriteName(string countryCode)
+    {
+        return "flag_" + countryCode;
     }
 }

@@ -71,7 +71,10 @@ public class UIFirebaseRankingReward : MonoBehaviour
         var admitCode = SingletonMonoBehaviour<AppController>.Instance.AdmitCode;
         // On reply, currency and cash are updated, the entrance is re-checked and the reward panel
         // is hidden.
-        Zenderex.Network.Packet.RankingReward(uidx, admitCode, ranking, gameObject, (json) =>
+        var tbReward = SingletonMonoBehaviour<TableManager>.Instance.getRankingReward(ranking);
+        var items = new CS_RankingRewardItems();
+        items.items.Add(new CS_RankingRewardItems.Item { itemType = tbReward.ItemType, itemCount = (int)tbReward.ItemCount });
+        Zenderex.Network.Packet.RankingReward(uidx, admitCode, items, gameObject, (json) =>
         {
             setRecvCurrency(json);
 

@@ -168,4 +168,12 @@ public static class Util
     {
         return string.Format("{0:d2}:{1:d2}", seconds / 60, seconds % 60);
     }
+
+    /// <summary>
+    /// A fish size in hundredths of a centimetre, 1234 as "12.34cm".
+    /// </summary>
+    public static string fishSizeToStandardUnit(int size)
+    {
+        return string.Format("{0:0.00}cm", size / 100f);
+    }
 }

@@ -36,6 +36,7 @@ public class UIWidget : UIRect
 public class UILabel : UIWidget
 {
     public string text = "";
+    public bool applyGradient;
 }
 
 public class UISprite : UIWidget

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Firebase.Database;
+using UnityEngine;
+using Xunit;
+
+public class RankingTests : GameTest
+{
+    readonly FirebaseDatabaseManager m_manager;
+
+    public RankingTests()
+    {
+        FirebaseDatabase.DefaultInstance.Clear();
+        StartGame();
+        m_manager = SA_Singleton<FirebaseDatabaseManager>.Instance;
+    }
+
+    /// <summary>
+    /// Frames run until the condition holds: the database answers on the thread pool.
+    /// </summary>
+    static void Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 400 && !condition(); i++)
+        {
+            System.Threading.Thread.Sleep(5);
+            PlayerLoop.Frame();
+        }
+        Assert.True(condition());
+    }
+
+    void Add(string uuid, int fishSize)
+    {
+        bool done = false;
+        m_manager.addTodayRanking(new FirebaseRankingData(new Dictionary<string, object>
+            { { "pu", "" }, { "cc", "kr" }, { "lv", 5 }, { "ud", "Id_" + uuid }, { "fd", 3 }, { "fs", fishSize }, { "uu", uuid } }), ok => done = true);
+        Until(() => done);
+    }
+
+    void GetRanking()
+    {
+        bool done = false;
+        m_manager.getRanking(true, ok => done = true);
+        Until(() => done);
+    }
+
+    static void TodayStartedDaysAgo(int days) =>
+        FirebaseDatabase.DefaultInstance.RootReference.Child("real/today/ts").SetValueAsync(DateTimeOffset.UtcNow.AddDays(-days).ToUnixTimeMilliseconds());
+
+    static T Top<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Last();
+
+    [Fact]
+    public void TodaysBoardRanksTheRowsBySize()
+    {
+        GetRanking();
+        Add("a", 300);
+        Add("b", 900);
+        Add("a", 500);
+
+        GetRanking();
+
+        var rows = new List<FirebaseRankingData>();
+        var e = m_manager.todayRanking.datas.getDataEnumerator();
+        while (e.MoveNext())
+            rows.Add(e.Current);
+        Assert.Equal(new[] { ("b", 1, 900), ("a", 2, 500) }, rows.Select(r => (r.uuid, r.ranking, r.fishSize)));
+    }
+
+    [Fact]
+    public void TheRolloverMovesTheTopRowsToYesterdayAndARewardIsClaimedOnce()
+    {
+        GetRanking();
+        Add(m_manager.myRankingData.uuid, 700);
+        Add("b", 900);
+        TodayStartedDaysAgo(2);
+
+        GetRanking();
+
+        Assert.Equal(0, m_manager.todayRanking.datas.dataCount);
+        Assert.Equal(2, m_manager.getYdaMyRanking());
+        Assert.True(m_manager.isYdaRankingReward());
+
+        bool? claimed = null;
+        m_manager.setRecieveReward((ok, rank) => claimed = ok);
+        Until(() => claimed != null);
+        Assert.True(claimed);
+        GetRanking();
+        Assert.False(m_manager.isYdaRankingReward());
+    }
+
+    [Fact]
+    public void TheLobbyButtonOpensTheBoardWhoseRewardPanelPaysOnce()
+    {
+        Add(m_manager.myRankingData.uuid, 700);
+        TodayStartedDaysAgo(2);
+        var button = new GameObject("UIFirebaseRankingLobbyButton");
+        button.SetActive(false);
+        Resources.FillBlanks(button.AddComponent<UIFirebaseRankingLobbyButton>());
+        button.SetActive(true);
+        PlayerLoop.Frame();
+
+        button.GetComponent<UIFirebaseRankingLobbyButton>().onClick();
+        UIFirebaseRankingController popup = Top<UIFirebaseRankingController>();
+        UIFirebaseRankingReward reward = popup.GetComponentInChildren<UIFirebaseRankingReward>(true);
+        Until(() => reward.gameObject.activeSelf);
+        Assert.Equal("X 50", reward.transform.Find("m_rewardValue").GetComponent<UILabel>().text);
+
+        reward.onReward();
+        Until(() => AppController.Instance.Cash == 60);
+        Assert.False(reward.gameObject.activeSelf);
+        Assert.True(popup.transform.Find("m_entrance").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheTestScreensAddRowsAndTheirWorkersStop()
+    {
+        var screen = new GameObject("FirebaseDatabaseTest");
+        screen.SetActive(false);
+        var test = screen.AddComponent<FirebaseDatabaseTest>();
+        Resources.FillBlanks(test);
+        screen.SetActive(true);
+        PlayerLoop.Frame();
+        GetRanking();
+
+        test.onAddTodayRanking();
+        Until(() => { GetRanking(); return m_manager.todayRanking.datas.dataCount == 1; });
+
+        var threads = new GameObject("FirebaseDatabaseTestThread");
+        threads.SetActive(false);
+        var thread = threads.AddComponent<FirebaseDatabaseTestThread>();
+        Resources.FillBlanks(thread);
+        threads.SetActive(true);
+        threads.transform.Find("m_workCount").GetComponent<UnityEngine.UI.InputField>().text = "2";
+        thread.onStart();
+        Until(() => FirebaseDatabase.DefaultInstance.RootReference.Child("today/ranking").GetValueAsync().Result.ChildrenCount > 1);
+        thread.onAbort();
+        PlayerLoop.Frame();
+        Assert.Empty(threads.GetComponentsInChildren<FirebaseDatabaseTestWorker>());
+    }
+}

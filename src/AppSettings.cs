@@ -50,6 +50,10 @@ public class AppSettings
     [Serializable]
     public class RankingServerSettings
     {
+        /// <summary>
+        /// Where the ranking server listens.
+        /// </summary>
+        public string url;
         public CryptSettings crypt = new CryptSettings();
     }
 

@@ -1,5 +1,4 @@
 using Assets.SimpleAndroidNotifications;
-using Helper.Logger;
 using System;
 using UnityEngine;
 

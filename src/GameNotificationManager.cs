@@ -1,6 +1,4 @@
 using Assets.SimpleAndroidNotifications;
-using Helper.Data;
-using Helper.Logger;
 using System;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Helper.Logger;
 using System;
 using System.IO;
 using System.Text;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Helper.Data;
 using Helper.Encryption;
-using Helper.Logger;
 
 namespace RankingServer
 {

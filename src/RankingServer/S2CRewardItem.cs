@@ -9,9 +9,7 @@ using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.X509;
 using Org.BouncyCastle.Asn1.X509;
-using UnityEngine.Networking;
 using System.Security.Cryptography;
-using BestHTTP;
 
 namespace RankingServer{
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Helper.Logger;
 using Helper.Encryption;
 using UnityEngine;
 

@@ -9,7 +9,7 @@
 //   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
 //   click <object>/<method>  calls the method (what its button would call) on the named object
 //   show                     the active objects with their texts, sprite names and button states
-//   wait <seconds>           runs frames
+//   wait <seconds>           runs frames for that long, in real time
 //   quit
 using System;
 using System.Collections;
@@ -55,7 +55,12 @@ public static class Program
                         Show();
                         break;
                     case "wait":
-                        PlayerLoop.Step(float.Parse(words[1]));
+                        // Frames in real time, so network replies and other threads have it too.
+                        for (float end = Time.time + float.Parse(words[1]); Time.time < end - 0.0001f;)
+                        {
+                            PlayerLoop.Frame();
+                            System.Threading.Thread.Sleep((int)(Time.deltaTime * 1000));
+                        }
                         break;
                     case "quit":
                         return;

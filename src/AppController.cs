@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zenderex.Network;
@@ -34,6 +35,8 @@ public class AppController : SingletonMonoBehaviour<AppController>
     /// </summary>
     public PlayerPackages package { get; } = new PlayerPackages();
 
+    private readonly Dictionary<string, long> m_equipped = new Dictionary<string, long>();
+
     /// <summary>
     /// Set when a map is entered, so the packages of the map show.
     /// </summary>
@@ -64,7 +67,9 @@ public class AppController : SingletonMonoBehaviour<AppController>
     private void Awake()
     {
         DontDestroyOnLoad(gameObject);
-        TableManager.Instance.GetGlobalInt("max_hook");
+        // Wakes the services the game runs beside its screens; each loads itself on waking.
+        SingletonMonoBehaviour<TableManager>.Instance.enabled = true;
+        SingletonMonoBehaviour<GameNotificationManager>.Instance.enabled = true;
         SA_Singleton<FirebaseDatabaseManager>.Instance.initialize();
     }
 
@@ -108,6 +113,11 @@ public class AppController : SingletonMonoBehaviour<AppController>
         MaxHook = Convert.ToInt32(game["max_hook"]);
         RecvCommonCurrency(game);
         package.setPackages((IList) json["packages"]);
+        m_equipped.Clear();
+        foreach (IDictionary equipped in (IList) json["equipped"])
+        {
+            m_equipped[(string) equipped["item_type"]] = (long) equipped["item_idx"];
+        }
 
         CDebug.logFormat("Lobby: {0} level {1}, gold {2}, cash {3}, hooks {4}/{5}", PFName, Level, Gold, Cash, Hook, MaxHook);
     }
@@ -120,6 +130,32 @@ public class AppController : SingletonMonoBehaviour<AppController>
         PlayMapIdx = (long) json["map_idx"];
         AutoCount = (long) json["auto_count"];
         RetryCount = (long) json["retry_count"];
+    }
+
+    /// <summary>
+    /// The equipped tool of a type (rod, reel) as the lobby reply listed it.
+    /// </summary>
+    public EquipTool GetEquipTool(string itemType)
+    {
+        long itemIdx;
+        return new EquipTool { IsUse = m_equipped.TryGetValue(itemType, out itemIdx), ItemIdx = itemIdx };
+    }
+
+    /// <summary>
+    /// The equipped item of a type (fish_line, ...) as the lobby reply listed it.
+    /// </summary>
+    public EquipItem GetEquipItem(string itemType)
+    {
+        long itemIdx;
+        return new EquipItem { IsUse = m_equipped.TryGetValue(itemType, out itemIdx), ItemIdx = itemIdx };
+    }
+
+    /// <summary>
+    /// Whether the screen has a cutout: the safe area is shorter than the screen.
+    /// </summary>
+    public bool isAndroidNotch()
+    {
+        return Screen.safeArea.height < Screen.height;
     }
 
     public void LoadLevel(string sceneName)

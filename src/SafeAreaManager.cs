@@ -29,21 +29,19 @@ public class SafeAreaManager : SA_NonMonoSingleton<SafeAreaManager>
     }
 
     /// <summary>
-    /// In screen pixels, with the safe-area origin at the bottom. topMargin = (H - h)/2 - y and
-    /// bottomMargin = (H - h)/2 + y. Example: H = 2000, y = 50, h = 1800 gives top 50 and bottom
-    /// 150. A full-screen safe area gives 0 and 0.
+    /// In screen pixels, with the safe-area origin at the bottom. topMargin = H - (y + h) and
+    /// bottomMargin = y. Example: H = 2000, y = 50, h = 1800 gives top 150 and bottom 50. A
+    /// full-screen safe area gives 0 and 0.
     /// </summary>
     void calcMargin()
     {
         var safeArea = Screen.safeArea;
         
-        var safeAreaHalfHeight = safeArea.height * 0.5f;
-        var screenHalfHeight = Screen.height * 0.5f;
-        var top = safeAreaHalfHeight + safeArea.y;
-        var bottom = safeAreaHalfHeight - safeArea.y;
+        var top = safeArea.y + safeArea.height;
+        var bottom = safeArea.y;
 
-        m_topMargin = screenHalfHeight - top;
-        m_bottomMargin = screenHalfHeight - bottom;
+        m_topMargin = Screen.height - top;
+        m_bottomMargin = bottom;
     }
 
     /// <summary>

@@ -33,6 +33,7 @@ public class VirtualUserGameDB : VirtualDB
 	public long remove_ads;
 	public long totalCaughtFishCount;
 	public long totalFishingCount;
+	public long crossAppDailyOpenTime;
 	public bool isRecvUpgradeBonus;
 
 	public override string dbKey

@@ -9,6 +9,7 @@
 //   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
 //   click <object>/<method>  calls the method (what its button would call) on the named object
 //   show                     the active objects with their texts, sprite names and button states
+//   pause / resume           the app goes to the background / comes back (OnApplicationPause)
 //   wait <seconds>           runs frames for that long, in real time
 //   quit
 using System;
@@ -26,6 +27,9 @@ public static class Program
     public static void Main()
     {
         new GameObject("AppController").AddComponent<AppController>();
+        // The scene's NGUI root, which the game finds by its tag.
+        var uiRoot = new GameObject("UI Root") { tag = "Uiroot" };
+        new GameObject("Camera").AddComponent<UICamera>().transform.SetParent(uiRoot.transform, false);
         PlayerLoop.Frame();
 
         string line;
@@ -62,7 +66,12 @@ public static class Program
                             System.Threading.Thread.Sleep((int)(Time.deltaTime * 1000));
                         }
                         break;
+                    case "pause":
+                    case "resume":
+                        PlayerLoop.Broadcast("OnApplicationPause", words[0] == "pause");
+                        break;
                     case "quit":
+                        PlayerLoop.Broadcast("OnApplicationQuit");
                         return;
                     default:
                         Console.WriteLine("unknown command " + words[0]);
@@ -75,6 +84,7 @@ public static class Program
                 Console.WriteLine((e is TargetInvocationException ? e.InnerException : e).ToString());
             }
         }
+        PlayerLoop.Broadcast("OnApplicationQuit");
     }
 
     static void SendPacket(string name, string[] args)

@@ -60,7 +60,8 @@ public class FishingTests : GameTest
 
         IDictionary sold = Sell();
         Assert.Equal(1000L + (long)Fish(thrown)["gold"], sold["gold"]);
-        Assert.Equal(Fish(thrown)["exp"], sold["exp"]);
+        long exp = (long)Fish(thrown)["exp"];
+        Assert.Equal(exp < 100 ? new[] { 1L, exp } : new[] { 2L, exp - 100 }, new[] { (long)sold["level"], (long)sold["exp"] });   // level 1 needs 100
         Assert.Equal((long)eServerError.ERR_FISH_NST_SET, Code(Sell()));
 
         IDictionary caught = Reply(cb => Packet.CaughtFish(m_app.UIdx, m_app.AdmitCode, new List<long> { 1, 2 }, m_app.gameObject, cb));

@@ -90,4 +90,45 @@ public class ScreenTests : GameTest
         Assert.Equal(false, returned["check_return"]);
         Assert.True(vip == null);
     }
+
+    [Fact]
+    public void TheCrossAppPanelShowsTheFeaturedAppAndListsTheOthersButItsOwn()
+    {
+        var panel = (CrossApp.UICrossAppController)Open("Panel(UICrossApp)");
+
+        Assert.Equal("Sky Racer", panel.mainTitle.text);
+        Assert.True(panel.mainRoot.activeSelf && panel.normalRoot.activeSelf);
+        var rows = panel.GetComponentsInChildren<CrossApp.UICrossAppNormalData>();
+        Assert.Equal(new[] { "Puzzle Garden", "City Builder" }, rows.Select(row => row.title.text));
+        Assert.True(rows[0].download.activeSelf);
+        Assert.False(rows[1].download.activeSelf);
+    }
+
+    [Fact]
+    public void TheSafeAreaMarginsAreTheInsetsAboveAndBelowIt()
+    {
+        Rect full = Screen.safeArea;
+        Screen.safeArea = new Rect(0f, 30f, 1280f, 650f);
+        try
+        {
+            SafeAreaManager.Instance.initialize();
+
+            Assert.Equal(40f, SafeAreaManager.Instance.topMargin);
+            Assert.Equal(30f, SafeAreaManager.Instance.bottomMargin);
+            Assert.True(AppController.Instance.isAndroidNotch());
+        }
+        finally
+        {
+            Screen.safeArea = full;
+        }
+    }
+
+    [Fact]
+    public void EvolutionIsForEnchantFiveToTenAndDamageSumsTheEquippedTools()
+    {
+        Assert.Equal(new[] { false, true, true, false }, new long[] { 4, 5, 10, 11 }.Select(UIHelper.isEnablItemEvolution));
+
+        Assert.Equal(50 + 50 + 20, UIHelper.GetItemTotalDamage());
+        Assert.Equal(300 + 50 + 20, UIHelper.GetItemTotalDamage(rodItemIdx: 10));
+    }
 }

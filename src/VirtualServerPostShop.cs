@@ -36,22 +36,27 @@ public class VirtualServerPostShop : VirtualServerPost
 
         foreach (TBShop val in dbShopData)
         {
-            SC_Shop.Shop shop = new SC_Shop.Shop();
-            shop.idx = val.Idx;
-            shop.item_type = val.ItemType;
-            shop.item_idx = val.ItemIdx;
-            shop.item_count = val.ItemCount;
-            shop.price_type = val.PriceType;
-            shop.price = val.Price;
-            shop.limit_level = val.LimitLevel;
-
-            shop.sale_point = 0;
-            shop.sale_price = val.Price;
-
-            sc.shop.Add(shop);
+            sc.shop.Add(toShop(val));
         }
         sc.min_ads_gold = min_ads_gold;
         sc.max_ads_gold = max_ads_gold;
         return toJson(sc);
+    }
+
+    public static SC_Shop.Shop toShop(TBShop val)
+    {
+        SC_Shop.Shop shop = new SC_Shop.Shop();
+        shop.idx = val.Idx;
+        shop.item_type = val.ItemType;
+        shop.item_idx = val.ItemIdx;
+        shop.item_count = val.ItemCount;
+        shop.price_type = val.PriceType;
+        shop.price = val.Price;
+        shop.limit_level = val.LimitLevel;
+
+        shop.sale_point = 0;
+        shop.sale_price = val.Price;
+
+        return shop;
     }
 }

@@ -18,17 +18,7 @@ public class VirtualServerPostVipShop : VirtualServerPost
         SC_VipShop sc = new SC_VipShop();
         foreach (TBShop val in dbShopData)
         {
-            SC_Shop.Shop shop = new SC_Shop.Shop();
-            shop.idx = val.Idx;
-            shop.item_type = val.ItemType;
-            shop.item_idx = val.ItemIdx;
-            shop.item_count = val.ItemCount;
-            shop.price_type = val.PriceType;
-            shop.price = val.Price;
-            shop.limit_level = val.LimitLevel;
-            shop.sale_point = 0;
-            shop.sale_price = val.Price;
-            sc.shop.Add(shop);
+            sc.shop.Add(VirtualServerPostShop.toShop(val));
         }
 
         return toJson(sc);

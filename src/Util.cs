@@ -69,16 +69,16 @@ public static class Util
                 nameCode = null == reel ? null : table.GetReel(reel.ReelIdx).NameCode;
                 break;
             case "fish_line":
-                nameCode = null == table.GetFishLine(itemIdx) ? null : table.GetFishLine(itemIdx).NameCode;
+                nameCode = table.GetFishLine(itemIdx)?.NameCode;
                 break;
             case "fish_bait":
-                nameCode = null == table.GetFishBait(itemIdx) ? null : table.GetFishBait(itemIdx).NameCode;
+                nameCode = table.GetFishBait(itemIdx)?.NameCode;
                 break;
             case "ticket":
-                nameCode = null == table.GetTicket(itemIdx) ? null : table.GetTicket(itemIdx).NameCode;
+                nameCode = table.GetTicket(itemIdx)?.NameCode;
                 break;
             case "currency":
-                nameCode = null == table.GetCurrency(itemIdx) ? null : table.GetCurrency(itemIdx).NameCode;
+                nameCode = table.GetCurrency(itemIdx)?.NameCode;
                 break;
         }
 

@@ -13,8 +13,6 @@ public class AquariumTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     static IDictionary[] List(IDictionary reply, string key) => ((IList)reply[key]).Cast<IDictionary>().ToArray();
 
     /// <summary>

@@ -13,8 +13,6 @@ public class BagTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     IDictionary[] Bag() => ((IList)Reply(cb => Packet.ItemBag(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["items"]).Cast<IDictionary>().ToArray();
 
     static long Give(string type, long idx, int count) => VirtualUserItemInventoryDB.get().addItem(type, idx, count, "n");

@@ -13,8 +13,6 @@ public class CollectionEventTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     /// <summary>
     /// A sold catch, logged as FishingSell logs it.
     /// </summary>

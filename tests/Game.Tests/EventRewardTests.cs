@@ -13,8 +13,6 @@ public class EventRewardTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     static VirtualUserGiftBoxDB.GiftBox[] Gifts() => VirtualUserGiftBoxDB.get().giftBoxes.ToArray();
 
     [Fact]

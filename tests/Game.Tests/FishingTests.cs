@@ -19,8 +19,6 @@ public class FishingTests : GameTest
 
     IDictionary Sell(bool ad = false) => Reply(cb => Packet.FishingSell(m_app.UIdx, m_app.AdmitCode, ad, 1, m_app.gameObject, cb));
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     static IDictionary Fish(IDictionary reply) => (IDictionary)reply["fish"];
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -58,6 +59,18 @@ public abstract class GameTest : IDisposable
         Assert.NotNull(reply);
         return reply;
     }
+
+    protected static long Code(IDictionary reply) => (long)reply["code"];
+
+    protected static ViewController Open(string panel, System.Collections.Generic.Dictionary<string, object> intent = null, ViewController.OnIntentCallBack callBack = null) =>
+        ViewControllerManager.Instance.CreateViewController(panel, intent, callBack);
+
+    protected static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
+
+    /// <summary>
+    /// The newest of the open objects of the type (the top popup).
+    /// </summary>
+    protected static T Top<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Last();
 
     public void Dispose()
     {

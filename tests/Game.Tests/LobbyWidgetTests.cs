@@ -12,10 +12,6 @@ public class LobbyWidgetTests : GameTest
         StartGame();
     }
 
-    static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
-
-    static T Top<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Last();
-
     /// <summary>
     /// A lobby widget as the lobby scene holds it: its fields wired, then woken.
     /// </summary>

@@ -10,10 +10,6 @@ public class PackageTests : GameTest
         StartGame();
     }
 
-    static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
-
-    static T Top<T>() where T : Component => Object.FindObjectsOfType<T>().Last();
-
     static UIPackage Strip()
     {
         UIPackage strip = new GameObject("UIPackage").AddComponent<UIPackage>();

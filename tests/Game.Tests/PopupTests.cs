@@ -11,13 +11,6 @@ public class PopupTests : GameTest
         StartGame();
     }
 
-    static ViewController Open(string panel, Dictionary<string, object> intent = null) =>
-        ViewControllerManager.Instance.CreateViewController(panel, intent);
-
-    static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
-
-    static T Top<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Last();
-
     /// <summary>
     /// A lobby widget as the lobby scene holds it: its fields wired, then woken.
     /// </summary>

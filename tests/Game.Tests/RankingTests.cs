@@ -47,8 +47,6 @@ public class RankingTests : GameTest
     static void TodayStartedDaysAgo(int days) =>
         FirebaseDatabase.DefaultInstance.RootReference.Child("real/today/ts").SetValueAsync(DateTimeOffset.UtcNow.AddDays(-days).ToUnixTimeMilliseconds());
 
-    static T Top<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Last();
-
     [Fact]
     public void TodaysBoardRanksTheRowsBySize()
     {

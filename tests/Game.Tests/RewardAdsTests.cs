@@ -13,8 +13,6 @@ public class RewardAdsTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     static void Keys(int count) => VirtualUserItemInventoryDB.get().addItem("ticket", 5, count, "n");
 
     static int Gifts() => VirtualUserGiftBoxDB.get().giftBoxes.Count;

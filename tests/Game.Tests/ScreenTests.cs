@@ -10,13 +10,6 @@ public class ScreenTests : GameTest
         StartGame();
     }
 
-    static ViewController Open(string panel, Dictionary<string, object> intent = null, ViewController.OnIntentCallBack callBack = null) =>
-        ViewControllerManager.Instance.CreateViewController(panel, intent, callBack);
-
-    static string Text(Component view, string child) => view.transform.Find(child).GetComponent<UILabel>().text;
-
-    static T Top<T>() where T : ViewController => Object.FindObjectsOfType<T>().Last();
-
     [Fact]
     public void TheTodayGiftPopupOffersPaysAndThenOffersAReservation()
     {

@@ -13,8 +13,6 @@ public class ShopTests : GameTest
         m_app = StartGame();
     }
 
-    static long Code(IDictionary reply) => (long)reply["code"];
-
     static long[] Idx(IDictionary reply, string key) => ((IList)reply[key]).Cast<object>().Select(o => o is IDictionary d ? (long)d["idx"] : (long)o).ToArray();
 
     IDictionary Pay(long storeIdx, string receipt) =>

@@ -33,8 +33,7 @@ public class VirtualLogUserCaughtFishesDAO
 	/// </summary>
 	public int readCaughtFishSpeciesCountByMap(int uidx, int mapIdx)
 	{
-		VirtualLogUserCaughtFishDB.Fish fish = VirtualLogUserCaughtFishDB.get().fishes.FirstOrDefault(f => f.map_idx == mapIdx);
-		return null == fish ? 0 : fish.infos.Select(info => info.fish_idx).Distinct().Count();
+		return readCaughtFishesByMap(uidx, mapIdx).Select(info => info.fish_idx).Distinct().Count();
 	}
 
 	/// <summary>

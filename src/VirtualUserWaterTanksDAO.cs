@@ -43,9 +43,10 @@ public class VirtualUserWaterTanksDAO
 			}
 		}
 
+		List<VirtualUserWaterTankDB.WaterTank> live = readLiveFishes();
 		foreach (VirtualUserAquariumDB.Aquarium aquarium in aquariumDB.aquariums)
 		{
-			int count = readLiveFishes().Count(tank => tank.user_aquarium_idx == aquarium.idx);
+			int count = live.Count(tank => tank.user_aquarium_idx == aquarium.idx);
 			if (aquarium.cur_scale != count)
 			{
 				aquarium.cur_scale = count;
@@ -78,10 +79,11 @@ public class VirtualUserWaterTanksDAO
 
 	public List<SC_Aquariums.MaxFish> readMaxSizeFishCountPerAquarium(int uidx)
 	{
+		List<VirtualUserWaterTankDB.WaterTank> live = readLiveFishes();
 		return VirtualUserAquariumDB.get().aquariums.Select(a => new SC_Aquariums.MaxFish
 		{
 			user_aquarium_idx = a.idx,
-			count = readLiveFishes().Count(tank => tank.user_aquarium_idx == a.idx && isMaxSize(tank))
+			count = live.Count(tank => tank.user_aquarium_idx == a.idx && isMaxSize(tank))
 		}).ToList();
 	}
 

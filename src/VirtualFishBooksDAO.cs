@@ -19,20 +19,20 @@ public class VirtualFishBooksDAO
 	}
 
 	/// <summary>
-	/// When a fish caught for the first time completes its map's book (every fish of the map caught
-	/// there), the map gets a new alert.
+	/// When a sold fish, logged on its map for the first time, completes its map's book (every fish
+	/// of the map caught there), the map gets a new alert.
 	/// </summary>
 	public void checkCompleteFishBook(int uidx, SC_FishingThrow.Fish fish, out eServerError error)
 	{
 		error = eServerError.ERR_NONE;
-		if (1 != fish.new_)
+		List<VirtualLogUserCaughtFishDB.Fish.Info> caught = new VirtualLogUserCaughtFishesDAO().readCaughtFishesByMap(uidx, fish.map_idx);
+		if (1 != caught.Where(info => info.fish_idx == fish.fish_idx).Sum(info => info.caught_count))
 		{
 			return;
 		}
 
 		List<TBFish> mapFishes = TableManager.Instance.getFishesByMap(fish.map_idx);
-		VirtualLogUserCaughtFishDB.Fish caught = VirtualLogUserCaughtFishDB.get().fishes.FirstOrDefault(f => f.map_idx == fish.map_idx);
-		if (0 == mapFishes.Count || null == caught || false == mapFishes.All(f => caught.infos.Any(info => info.fish_idx == f.Idx)))
+		if (0 == mapFishes.Count || false == mapFishes.All(f => caught.Any(info => info.fish_idx == f.Idx)))
 		{
 			return;
 		}

@@ -49,7 +49,7 @@ public class FishingTests : GameTest
     {
         IDictionary thrown = Throw(1);
         Assert.Equal(1000L, Code(thrown));
-        Assert.Contains(TableManager.Instance.GetFish((long)Fish(thrown)["fish_idx"]).Rare, new[] { 1, 2 });
+        Assert.Equal(1, TableManager.Instance.GetFish((long)Fish(thrown)["fish_idx"]).MapIdx);
         IDictionary equipped = (IDictionary)thrown["equipped"];
         Assert.Equal(29L, equipped["hook"]);
         Assert.Equal(99L, equipped["rod"]);
@@ -137,15 +137,20 @@ public class FishingTests : GameTest
     [Fact]
     public void CatchingEveryFishOfAMapRaisesItsFishBookAlert()
     {
-        VirtualLogUserCaughtFishesDAO log = new VirtualLogUserCaughtFishesDAO();
-        foreach (long fishIdx in new long[] { 1, 2 })
-            log.addCaughtFish(0, new SC_FishingThrow.Fish { fish_idx = fishIdx, fish_grade_idx = fishIdx * 7, map_idx = 1 });
-        var third = new SC_FishingThrow.Fish { fish_idx = 3, fish_grade_idx = 15, map_idx = 1, new_ = 1 };
-        log.addCaughtFish(0, third);
+        IEnumerable<long> FishBookAlerts() => ((IList)Reply(cb => Packet.FishingGo(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["fishBook"]).Cast<long>();
+        var caught = new HashSet<long>();
+        for (int i = 0; i < 300 && caught.Count < 3; i++)
+        {
+            Assert.Empty(FishBookAlerts());
+            VirtualUserGameDB.get().hook = 30;
+            VirtualUserItemInventoryDB.get().items.Single(item => item.item_type == "fish_line").item_count = 10;
+            IDictionary thrown = Throw(1);
+            Assert.Equal(1L, TableManager.Instance.GetFish((long)Fish(thrown)["fish_idx"]).MapIdx);
+            Assert.Equal(1000L, Code(Sell()));
+            caught.Add((long)Fish(thrown)["fish_idx"]);
+        }
 
-        new VirtualFishBooksDAO().checkCompleteFishBook(0, third, out eServerError error);
-
-        Assert.Equal(eServerError.ERR_NONE, error);
-        Assert.Equal(new long[] { 1 }, ((IList)Reply(cb => Packet.FishingGo(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["fishBook"]).Cast<long>());
+        Assert.Equal(new long[] { 1, 2, 3 }, caught.OrderBy(fishIdx => fishIdx));
+        Assert.Equal(new long[] { 1 }, FishBookAlerts());
     }
 }

@@ -27,6 +27,13 @@ public class PurchaseManager : SingletonMonoBehaviour<PurchaseManager>
     public void BuyProduct(long storeIdx, Action<bool, long> callBack)
     {
         TBStore store = SingletonMonoBehaviour<TableManager>.Instance.GetStore(storeIdx);
+        if (null == store)
+        {
+            CDebug.logFormat("Purchase of store row {0} not paid: no such row", storeIdx);
+            callBack(false, storeIdx);
+            return;
+        }
+
         StoreBilling.Purchase(store.GoogleProductId, (paid, receipt, signature) =>
         {
             if (false == paid)

@@ -57,12 +57,14 @@ public class VirtualUserItemInventoriesDAO
 
 	/// <summary>
 	/// Whether the bag still has room for the item after the slots already counted in
-	/// runningCount; an item the player already stacks takes no new slot, a tool always does.
+	/// runningCount; a currency or an item the player already stacks takes no new slot, a tool always
+	/// does.
 	/// </summary>
 	public bool isEnoughFreeSpace(int uidx, string itemType, long itemIdx, ref int runningCount)
 	{
 		bool isTool = Global.ItemType.rod.ToString() == itemType || Global.ItemType.reel.ToString() == itemType;
-		if (isTool || null == readUserItemByItemIdxAndType(uidx, itemType, itemIdx))
+		bool isCurrency = Global.ItemType.currency.ToString() == itemType;
+		if (false == isCurrency && (isTool || null == readUserItemByItemIdxAndType(uidx, itemType, itemIdx)))
 		{
 			runningCount++;
 		}

@@ -38,7 +38,7 @@ public class BagTests : GameTest
     }
 
     [Fact]
-    public void AFullBagRefusesNewItemsButNotMoreOfAStack()
+    public void AFullBagRefusesNewItemsButNotMoreOfAStackOrACurrency()
     {
         var items = new CS_EnoughInventoryFreeSpaceItems();
         items.items.Add(new CS_EnoughInventoryFreeSpaceItems.Item { itemType = "fish_line", itemIdx = 1 });
@@ -46,6 +46,8 @@ public class BagTests : GameTest
 
         for (int i = 0; i < 16; i++)
             items.items.Add(new CS_EnoughInventoryFreeSpaceItems.Item { itemType = "rod", itemIdx = 1 });
+        Assert.Equal(1000L, Code(Reply(cb => Packet.EnoughInventoryFreeSpace(m_app.UIdx, m_app.AdmitCode, items, m_app.gameObject, cb))));
+        items.items.Add(new CS_EnoughInventoryFreeSpaceItems.Item { itemType = "currency", itemIdx = 1 });
         Assert.Equal(1000L, Code(Reply(cb => Packet.EnoughInventoryFreeSpace(m_app.UIdx, m_app.AdmitCode, items, m_app.gameObject, cb))));
 
         items.items.Add(new CS_EnoughInventoryFreeSpaceItems.Item { itemType = "ticket", itemIdx = 8 });

@@ -93,5 +93,10 @@ public class PackageTests : GameTest
 
         Assert.False(popup.transform.Find("m_allBlock").gameObject.activeSelf);
         Assert.Equal(10, VirtualUserGameDB.get().cash);
+
+        var unknownRow = (UIEventPackagePopupController)Open("Panel(UIEventPackagePopup)",
+            new Dictionary<string, object> { { "event_package", new EventPackageData { m_storeTableIdx = 99 } } });
+        unknownRow.OnBuyEventPackageClick();
+        Assert.False(unknownRow.transform.Find("m_allBlock").gameObject.activeSelf);
     }
 }

@@ -16,6 +16,7 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	int        m_rewardCount;
 	int        m_displayMaxRank;
 	long       m_serverClientTimeDiff;
+	volatile bool m_isStop;
 	/// <summary>
 	/// Starts as the empty timestamp so getServerResetTime and setServerClientTimeDiff can read it
 	/// before the first server round trip.
@@ -53,8 +54,6 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	/// The reward count and display cap are read from the table here, before the thread starts,
 	/// because addTodayRankingAsync and setYdaRankingAsync use them from the background.
 	/// </summary>
-	private volatile bool m_isStop;
-
 	public void initialize( int id ) {
 		m_threadId = id;
 		m_helper.initialize();

@@ -8,7 +8,7 @@ using UnityEngine;
 public class UILobbyBottomController : MonoBehaviour
 {
     /// <summary>
-    /// Opens a luxury chest (the free open first) and shows what it gave.
+    /// Opens a luxury chest (the free open first) and shows what it gave with the luxury keys left.
     /// </summary>
     public void OnTresureBoxClick()
     {
@@ -30,7 +30,8 @@ public class UILobbyBottomController : MonoBehaviour
 
             Dictionary<string, object> intent = new Dictionary<string, object>();
             intent.Add("result_dic", result);
-            intent.Add("key_count", 0);
+            // The luxury keys left after the open, as /chest/enter reports them.
+            Zenderex.Network.Packet.ChestEnter(app.UIdx, app.AdmitCode, gameObject, keys => intent.Add("key_count", (int) (long) keys["luxury"]));
             SingletonMonoBehaviour<ViewControllerManager>.Instance.CreateViewController("Panel(UITreasureInfoPopup)", intent);
             SingletonMonoBehaviour<ViewControllerManager>.Instance.requestAllGifts(json, SingletonMonoBehaviour<TableManager>.Instance.GetString("bomulbox_ui_text_05", Util.GetItemName((string) json["type"], (long) json["idx"]), json["count"]));
         });

@@ -36,6 +36,8 @@ public class PopupTests : GameTest
         var popup = Top<UIStarterGiftPopupController>();
         Assert.Equal("Nylon Line", Text(popup, "m_itemName"));
         Assert.Equal("150m", Text(popup, "m_length"));
+        Assert.True(popup.transform.Find("m_adsButton").gameObject.activeSelf);
+        Assert.False(popup.transform.Find("m_normalButton").gameObject.activeSelf);
         popup.onAdsClick();
 
         Assert.False(button.gameObject.activeSelf);
@@ -87,6 +89,7 @@ public class PopupTests : GameTest
         UIWeeklyFishesScrollViewItem row = Widget<UIWeeklyFishesScrollViewItem>();
         row.setData(2, 1, Global.eWeeklyFishesStatus.accomplished);
         Assert.Equal("Fish 2", Text(row, "m_fishName"));
+        Assert.Equal("Receive reward", Text(row, "m_recvRewardLabel"));
 
         row.onRecvReward();
         Top<UIMessageBoxController>().onOkClick();
@@ -116,14 +119,14 @@ public class PopupTests : GameTest
     }
 
     [Fact]
-    public void TheLuckyBoxAlarmsOkOpensAChestFromTheLobby()
+    public void TheLuckyBoxAlarmsOkOpensAChestFromTheLobbyWithTheKeysLeft()
     {
+        new VirtualUserItemInventoriesDAO().giveItem(0, "ticket", 5, 3);
         var alarm = (UILuckyBoxFreeAlarmController)Open("Panel(UILuckyBoxFreeAlarm)");
 
         alarm.onOk();
 
         Assert.True(alarm == null);
-        Assert.Equal(2, VirtualLuckyBoxDB.get().lastFreeAdsCount);
-        Assert.NotNull(Top<UITreasureInfoPopupController>());
+        Assert.Equal("x 2", Text(Top<UITreasureInfoPopupController>(), "m_keyCount"));   // a key opened it
     }
 }

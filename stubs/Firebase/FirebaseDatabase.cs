@@ -13,8 +13,6 @@ namespace Firebase
     public class FirebaseApp
     {
         public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
-
-        public string DatabaseUrl { get; set; }
     }
 }
 
@@ -22,7 +20,10 @@ namespace Firebase.Unity.Editor
 {
     public static class FirebaseEditorExtensions
     {
-        public static void SetEditorDatabaseUrl(FirebaseApp app, string url) => app.DatabaseUrl = url;
+        // The database is in memory: there is no address to set.
+        public static void SetEditorDatabaseUrl(FirebaseApp app, string url)
+        {
+        }
     }
 }
 
@@ -175,8 +176,6 @@ namespace Firebase.Database
         public string Key { get; }
 
         public object Value { get; }
-
-        public bool Exists => Value != null;
 
         public long ChildrenCount => Children.Count();
 

@@ -81,8 +81,6 @@ public class UICamera : MonoBehaviour
 
 public class UITweener : MonoBehaviour
 {
-    public float duration = 1f;
-
     public void PlayForward()
     {
     }
@@ -98,14 +96,10 @@ public class UITweener : MonoBehaviour
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
 }
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
 }
 
 public static class NGUITools

@@ -11,9 +11,6 @@ namespace Assets.SimpleAndroidNotifications
     {
         Bell,
         Event,
-        Heart,
-        Message,
-        Star,
     }
 
     public static class NotificationManager

@@ -15,6 +15,4 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
             return s_instance;
         }
     }
-
-    public static bool HasInstance => s_instance != null;
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Animator (the Unity engine can't be had here): it records the state it was
-// told to play; its controller's clips come from nothing, so a blank animator has none.
+// Stand-in for Unity's Animator (the Unity engine can't be had here): playing a state does nothing;
+// its controller's clips come from nothing, so a blank animator has none.
 namespace UnityEngine
 {
     public class AnimationClip : Object
@@ -16,8 +16,8 @@ namespace UnityEngine
     {
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
 
-        public string playingState { get; private set; }
-
-        public void Play(string stateName) => playingState = stateName;
+        public void Play(string stateName)
+        {
+        }
     }
 }

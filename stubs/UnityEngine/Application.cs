@@ -5,14 +5,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsEditor = 7,
-        Android = 11,
-        IPhonePlayer = 8,
-        LinuxPlayer = 13,
-    }
-
     public static class Application
     {
         public static string persistentDataPath
@@ -28,14 +20,8 @@ namespace UnityEngine
         }
 
         public static string identifier => "com.game.fishing";
-        public static string version => "1.0.0";
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
 
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Screen
@@ -49,7 +35,5 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Environment.MachineName;
-        public static string deviceModel => "Player";
-        public static string operatingSystem => Environment.OSVersion.ToString();
     }
 }

@@ -28,8 +28,6 @@ namespace UnityEngine
             return Read(JObject.Parse(json), type, null);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => Read(JObject.Parse(json), objectToOverwrite.GetType(), objectToOverwrite);
-
         static IEnumerable<FieldInfo> Fields(Type type)
         {
             var chain = new List<Type>();

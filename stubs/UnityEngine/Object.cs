@@ -39,18 +39,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T clone = Instantiate(original);
-            GameObject go = clone as GameObject ?? (clone as Component)?.gameObject;
-            if (go != null)
-            {
-                go.transform.position = position;
-                go.transform.rotation = rotation;
-            }
-            return clone;
-        }
-
         public static Object Instantiate(Object original, Transform parent)
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -113,7 +101,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public GameObject gameObject => this;
 
         public GameObject() : this("New Game Object")
@@ -187,23 +174,6 @@ namespace UnityEngine
             foreach (Transform child in transform)
                 found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            foreach (Component c in m_components.ToArray())
-                c.CallIfDefined(methodName, value);
         }
 
         internal IEnumerable<GameObject> Tree()
@@ -316,7 +286,6 @@ namespace UnityEngine
 
         public GameObject gameObject => m_gameObject;
         public Transform transform => m_gameObject.transform;
-        public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
 
         internal void Attach(GameObject go)
         {
@@ -331,8 +300,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null) => m_gameObject.SendMessage(methodName, value);
 
         internal void CallIfDefined(string method, params object[] args)
         {
@@ -382,8 +349,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_enabled && gameObject.activeInHierarchy;
-
         internal void Wake()
         {
             if (!m_awoken)
@@ -411,7 +376,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
-        internal readonly List<KeyValuePair<string, float>> m_invokes = new List<KeyValuePair<string, float>>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -419,12 +383,6 @@ namespace UnityEngine
             m_coroutines.Add(co);
             co.Step();
             return co;
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -444,15 +402,5 @@ namespace UnityEngine
             foreach (Coroutine co in m_coroutines.ToList())
                 co.Stop();
         }
-
-        public void Invoke(string methodName, float time) => m_invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
-
-        public void CancelInvoke() => m_invokes.Clear();
-
-        public void CancelInvoke(string methodName) => m_invokes.RemoveAll(i => i.Key == methodName);
-
-        public bool IsInvoking(string methodName) => m_invokes.Any(i => i.Key == methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

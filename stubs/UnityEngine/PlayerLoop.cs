@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop (the Unity engine can't be had here): one call runs a frame, as the
-// engine would: Time moves on, Start runs before a behaviour's first Update, then due Invokes, Update,
-// coroutines and LateUpdate. Step(seconds) runs frames until that much game time has passed.
+// engine would: Time moves on, Start runs before a behaviour's first Update, then Update, coroutines
+// and LateUpdate. Step(seconds) runs frames until that much game time has passed.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,14 +26,6 @@ namespace UnityEngine
             {
                 b.m_started = true;
                 b.CallIfDefined("Start");
-            }
-            foreach (MonoBehaviour b in Live())
-            {
-                foreach (KeyValuePair<string, float> due in b.m_invokes.Where(i => i.Value <= Time.time).ToList())
-                {
-                    b.m_invokes.Remove(due);
-                    b.CallIfDefined(due.Key);
-                }
             }
             foreach (MonoBehaviour b in Live().Where(b => b.m_started))
                 b.CallIfDefined("Update");
@@ -83,9 +75,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; set; } = 1f / 30f;
         public static float smoothDeltaTime => deltaTime;
-        public static float unscaledDeltaTime => deltaTime;
-        public static float realtimeSinceStartup => time;
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public int childCount => m_children.Count;
-
         public Transform root => m_parent == null ? this : m_parent.root;
 
         public Vector3 position
@@ -81,18 +79,6 @@ namespace UnityEngine
                     return null;
             }
             return t;
-        }
-
-        public void Rotate(Vector3 eulers) => m_euler += eulers;
-
-        public void Translate(Vector3 translation) => localPosition += translation;
-
-        public void SetAsLastSibling()
-        {
-            if (m_parent == null)
-                return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Add(this);
         }
 
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();

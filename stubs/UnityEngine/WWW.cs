@@ -51,7 +51,6 @@ namespace UnityEngine
 
         public bool isDone => m_task.IsCompleted;
         public string error => isDone ? m_error : null;
-        public byte[] bytes => m_bytes;
         public string text => Encoding.UTF8.GetString(m_bytes);
         public Texture2D texture => new Texture2D(1, 1) { name = m_url };
         public override bool keepWaiting => !isDone;

@@ -6,15 +6,12 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        linear,
         easeOutBounce,
     }
 
     public enum LoopType
     {
         none,
-        loop,
-        pingPong,
     }
 
     public static void ScaleTo(GameObject target, Hashtable args)

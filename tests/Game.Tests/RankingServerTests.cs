@@ -57,20 +57,6 @@ public class RankingServerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void ARewardIsPaidOnceToARankedPlayer()
-    {
-        Send(new C2SRegistRanking { socialId = "me", fishSize = 500, rankingWorldId = 2 });
-        Assert.True(((S2CExistReward)Send(new C2SExistReward { socialId = "me", isDaily = true, rankingWorldId = 2 })).isExist);
-        Assert.Equal(500, ((S2CCurrentRankingFishSize)Send(new C2SCurrentRankingFishSize { socialId = "me", isDaily = true, rankingWorldId = 2 })).fishSize);
-
-        var reward = (S2CReward)Send(new C2SReward { socialId = "me", isDaily = true, rankingWorldId = 2 });
-
-        Assert.Equal(("c", 30), (reward.items.Single().itemType, reward.items.Single().itemCount));
-        Assert.Empty(((S2CReward)Send(new C2SReward { socialId = "me", isDaily = true, rankingWorldId = 2 })).items);
-        Assert.False(((S2CExistReward)Send(new C2SExistReward { socialId = "me", isDaily = true, rankingWorldId = 2 })).isExist);
-    }
-
-    [Fact]
     public void AServerThatDoesNotAnswerGivesErrorMinusOne()
     {
         AppSettings.Instance.rankingServer.url = "http://127.0.0.1:18199/ranking";

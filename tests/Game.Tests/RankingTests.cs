@@ -65,7 +65,7 @@ public class RankingTests : GameTest
     }
 
     [Fact]
-    public void TheRolloverMovesTheTopRowsToYesterdayAndARewardIsClaimedOnce()
+    public void TheRolloverMovesTheTopRowsToYesterdayAndARewardIsOfferedToMyRow()
     {
         GetRanking();
         Add(m_manager.myRankingData.uuid, 700);
@@ -77,13 +77,6 @@ public class RankingTests : GameTest
         Assert.Equal(0, m_manager.todayRanking.datas.dataCount);
         Assert.Equal(2, m_manager.getYdaMyRanking());
         Assert.True(m_manager.isYdaRankingReward());
-
-        bool? claimed = null;
-        m_manager.setRecieveReward((ok, rank) => claimed = ok);
-        Until(() => claimed != null);
-        Assert.True(claimed);
-        GetRanking();
-        Assert.False(m_manager.isYdaRankingReward());
     }
 
     [Fact]
@@ -107,6 +100,8 @@ public class RankingTests : GameTest
         Until(() => AppController.Instance.Cash == 60);
         Assert.False(reward.gameObject.activeSelf);
         Assert.True(popup.transform.Find("m_entrance").gameObject.activeSelf);
+        GetRanking();
+        Assert.False(m_manager.isYdaRankingReward());
     }
 
     [Fact]

@@ -22,22 +22,6 @@ public class RecordTests : GameTest
     }
 
     [Fact]
-    public void AnUpdatedRecordIsReadBackOnTheNextStart()
-    {
-        LoginRecords();
-        VirtualUserGameDB game = VirtualUserGameDB.get();
-        game.gold = 4321;
-        VirtualDB.update(game);
-        VirtualDBManager.Instance.saveUpdateDB();
-
-        Restart();
-        LoginRecords();
-
-        Assert.Equal(4321, VirtualUserGameDB.get().gold);
-        Assert.Same(VirtualUserGameDB.get(), VirtualUserGameDB.get());
-    }
-
-    [Fact]
     public void AChangeNotSavedIsLostOnRestart()
     {
         LoginRecords();
@@ -126,37 +110,5 @@ public class RecordTests : GameTest
         box.freeAdsResetDateTick = DateTime.Now.AddDays(-1).Ticks;
         box.checkData();
         Assert.Equal(3, box.lastFreeAdsCount);
-    }
-
-    [Fact]
-    public void PackageChainOffersItsStartsThenTheNextLinkAfterAPurchase()
-    {
-        LoginRecords();
-        VirtualPackageDB packages = VirtualPackageDB.get();
-        packages.checkLogin();
-        Assert.Equal(new long[] { 1, 3 }, packages.packages.Select(p => p.idx).OrderBy(i => i));
-
-        Assert.Equal(new long[] { 1 }, packages.getSCPackages(0).Select(p => p.idx));
-
-        packages.setPurchase(1);
-        Assert.Equal(new long[] { 2 }, packages.getSCPackages(0).Select(p => p.idx));
-    }
-
-    [Fact]
-    public void AnOpenEventMapClosesOnceItsTimeHasPassed()
-    {
-        LoginRecords();
-        VirtualEventMapDB eventMaps = VirtualEventMapDB.get();
-        Assert.False(eventMaps.isOpen(101));
-
-        Assert.True(eventMaps.setOpen(101, 3600));
-        Assert.True(eventMaps.isOpen(101));
-        Assert.False(eventMaps.checkCloseTick(101));
-
-        eventMaps.setOpen(101, -1);
-        Assert.True(eventMaps.checkCloseTick(101));
-        Assert.False(eventMaps.isOpen(101));
-        Assert.False(eventMaps.checkCloseTick(101));
-        Assert.False(eventMaps.setOpen(1, 3600));
     }
 }

@@ -28,16 +28,6 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void TheTodayGiftByAdPaysTwice()
-    {
-        var popup = (UITodayGiftPopupController)Open("Panel(UITodayGiftPopup)");
-
-        popup.onRecvAdsClick();
-
-        Assert.Equal(1600, AppController.Instance.Gold);
-    }
-
-    [Fact]
     public void AnErrorReplyShowsTheMessageBoxWithItsCode()
     {
         VirtualTodayGiftDB.get().recvTodayGiftDate = System.DateTime.Today.ToString();

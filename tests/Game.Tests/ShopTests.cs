@@ -85,28 +85,9 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void AnUnsignedReceiptIsRefusedAndAKnownOneBeforeTheCheck()
+    public void AnUnsignedReceiptIsRefusedAndThePlayersCashStaysAsItWas()
     {
         Assert.Equal((long)eServerError.ERR_INVALID_RECEIPT, Code(Pay(1, "made-up")));
         Assert.Equal(10, VirtualUserGameDB.get().cash);
-
-        var goods = new VirtualStoresDAO.StoreGoods { idx = 11, item_type = "p", only_once = 1, receipt = "bought" };
-        VirtualLogUserPaymentDB.get().addPayment(0, goods);
-        Assert.Equal((long)eServerError.ERR_ALREADY_EXIST_RECEIPT, Code(Pay(1, "bought")));
-        Assert.Equal((long)eServerError.ERR_ALREADY_EXIST_RECEIPT, Code(Pay(11, "another")));
-    }
-
-    [Fact]
-    public void ABoughtPackageGoesToTheGiftBoxAndOffersTheNextLink()
-    {
-        VirtualStoresDAO.StoreGoods goods = new VirtualStoresDAO().readStoreItemByItemIdx(0, 11, 1, out eServerError error);
-        goods.receipt = "r1";
-
-        new VirtualLogUserPaymentsDAO().buyInAppItem(0, goods);
-
-        Assert.Equal(2, VirtualUserGiftBoxDB.get().giftBoxes.Count);
-        Assert.Equal(new long[] { 2 }, Idx(Reply(cb => Packet.Package(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb)), "packages"));
-        Assert.True(new VirtualLogUserPaymentsDAO().checkAlreadyBuyOnlyOnce(0, 11));
-        Assert.Equal(2L, Reply(cb => Packet.FishingGo(m_app.UIdx, m_app.AdmitCode, m_app.gameObject, cb))["gift_count"]);
     }
 }

@@ -4,11 +4,16 @@
 //   packet <Method> [args]   calls Zenderex.Network.Packet.<Method> with UIdx/AdmitCode from
 //                            AppController and the other arguments from the line; prints the reply
 //   open <panel> [k=v ...]   opens a popup through ViewControllerManager with that intent
-//                            (values: 3 int, 3L long, true, "text"/text string, Type{json} object)
+//                            (values: 3 int, 3L long, true, "text"/text string, Type{json} object,
+//                            {json} a reply-shaped dictionary as GameServer parses replies)
 //   click <method> [args]    calls the method on the top popup (what its button would call)
 //   add <Component> [k=v ...] puts a component (a lobby widget) on a new object, as a scene would
-//   click <object>/<method>  calls the method (what its button would call) on the named object
-//   show                     the active objects with their texts, sprite names and button states
+//                            (k=N for a list of widgets or objects: N children, 100 apart)
+//   click <object>/<method>  calls the method (what its button would call) on the named object, an
+//                            active one first, else an inactive one; a method of none of its
+//                            components is the object's own (SetActive false hides it)
+//   show                     the active objects with their texts, sprite names, button states and
+//                            local positions (where not zero)
 //   pause / resume           the app goes to the background / comes back (OnApplicationPause)
 //   wait <seconds>           runs frames for that long, in real time
 //   quit
@@ -19,6 +24,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Zenderex.Network;
 
@@ -123,15 +129,20 @@ public static class Program
             string[] pair = setting.Split('=', 2);
             FieldInfo field = component.GetType().GetField(pair[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             Type element = field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : null;
-            if (element != null && typeof(Component).IsAssignableFrom(element) && int.TryParse(pair[1], out int count))
+            if (element != null && (typeof(Component).IsAssignableFrom(element) || element == typeof(GameObject)) && int.TryParse(pair[1], out int count))
             {
-                // N entries of a list of widgets, each a child as the scene would hold it.
+                // N entries of a list of widgets or objects, each a child as the scene would hold it.
                 var list = (System.Collections.IList)Activator.CreateInstance(field.FieldType);
                 for (int i = 0; i < count; i++)
                 {
-                    var child = new GameObject(element.Name + i);
+                    var child = new GameObject((element == typeof(GameObject) ? pair[0] : element.Name) + i);
                     child.transform.SetParent(go.transform, false);
                     child.transform.localPosition = new Vector3(0f, -100f * i, 0f);
+                    if (element == typeof(GameObject))
+                    {
+                        list.Add(child);
+                        continue;
+                    }
                     Component entry = child.AddComponent(element);
                     Resources.FillBlanks(entry);
                     list.Add(entry);
@@ -153,6 +164,7 @@ public static class Program
             string v = pair[1];
             int brace = v.IndexOf('{');
             intent[pair[0]] = brace > 0 ? JsonConvert.DeserializeObject(v.Substring(brace), Resources.FindType(v.Substring(0, brace)))
+                : brace == 0 ? typeof(GameServer).GetMethod("toObject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { JToken.Parse(v) })
                 : v.EndsWith("L") && long.TryParse(v.TrimEnd('L'), out long l) ? l
                 : int.TryParse(v, out int i) ? i
                 : bool.TryParse(v, out bool b) ? b
@@ -166,14 +178,15 @@ public static class Program
         string[] parts = target.Contains('/') ? target.Split('/') : new[] { null, target };
         GameObject go = parts[0] == null
             ? UnityEngine.Object.FindObjectsOfType<ViewController>().LastOrDefault()?.gameObject ?? throw new ArgumentException("no popup open")
-            : GameObject.Find(parts[0]) ?? throw new ArgumentException("no active object " + parts[0]);
-        foreach (Component c in go.GetComponents<Component>())
+            : GameObject.Find(parts[0]) ?? UnityEngine.Object.FindObjectsOfType<GameObject>(true).FirstOrDefault(g => g.name == parts[0])
+                ?? throw new ArgumentException("no object " + parts[0]);
+        foreach (object owner in go.GetComponents<Component>().Append<object>(go))
         {
-            MethodInfo method = c.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo method = owner.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method != null)
             {
                 ParameterInfo[] ps = method.GetParameters();
-                method.Invoke(c, ps.Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
+                method.Invoke(owner, ps.Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
                 return;
             }
         }
@@ -213,6 +226,8 @@ public static class Program
             }
             parts.Add(part);
         }
+        if (t.localPosition != Vector3.zero)
+            parts.Add("position=" + t.localPosition);
         Console.WriteLine(indent + t.gameObject.name + (parts.Count > 0 ? " [" + string.Join(", ", parts) + "]" : ""));
         foreach (Transform child in t)
             Show(child, indent + "  ");

@@ -75,12 +75,14 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
+
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             var found = new List<T>();
             foreach (GameObject go in GameObject.s_scene.ToArray())
             {
-                if (!go.activeInHierarchy)
+                if (!includeInactive && !go.activeInHierarchy)
                     continue;
                 if (go is T g)
                     found.Add(g);

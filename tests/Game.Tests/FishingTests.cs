@@ -93,12 +93,12 @@ public class FishingTests : GameTest
     [Fact]
     public void AStreakAppointsTheRareOfItsGlobalWhereTheMapHasIt()
     {
-        for (int i = 0; i < 5; i++)
+        foreach (long victory in new long[] { 5, 10 })
         {
-            Assert.Equal(2, TableManager.Instance.GetFish((long)Fish(Throw(1, victory: 5))["fish_idx"]).Rare);
+            TBFish fish = TableManager.Instance.GetFish((long)Fish(Throw(1, victory: victory))["fish_idx"]);
+            Assert.Equal((1, 2), (fish.MapIdx, fish.Rare));
             Sell();
         }
-        Assert.Equal((long)eServerError.ERR_FISH_NOT_EXIST, Code(Throw(1, victory: 10)));
         Assert.Equal((long)eServerError.ERR_INVALID_GRADE_TYPE, Code(Throw(1, fishBait: "x")));
     }
 

@@ -100,9 +100,12 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
             return;
 
         // Example: reserved at 09:00, expires at 09:00 the next day; at 21:00 today remainTime is
-        // 43200. An expired reservation gives a negative value, which is not checked here.
+        // 43200. An expired reservation gets no reminder.
         var expireReserveDateTime = (DateTime.Parse(todayGift.reserveDate)).AddHours(24.0);
         var ts = expireReserveDateTime - DateTime.Now;
+        if (0 >= ts.TotalSeconds)
+            return;
+
         var remainTime = (int)ts.TotalSeconds;
         CDebug.logFormat("setTodayGiftReserve remainTime {0}, expireReserveDateTime {1}", remainTime, expireReserveDateTime.ToString());
         
@@ -248,6 +251,7 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
     /// </summary>
     void setNotifications()
     {
+        setAttendanceNotification();
         setTodayGiftReserve();
         setHookChargeNotification();
         setWaterTankNotification();

@@ -46,8 +46,8 @@ public class UILobbyLeftButtons : MonoBehaviour
     }
 
     /// <summary>
-    /// Each active object takes the earliest free slot before it; its old slot then becomes free
-    /// for later objects.
+    /// Each active object takes the earliest free slot before it, else its own; its old slot then
+    /// becomes free for later objects.
     /// </summary>
     public void sortHorizontalObjects()
     {
@@ -75,9 +75,10 @@ public class UILobbyLeftButtons : MonoBehaviour
                 continue;
             }
 
-            // A free slot at or after this object would move it rightward, so it stays put.
+            // A free slot at or after this object would move it rightward, so it takes its own slot.
             if (index <= emptyIndex)
             {
+                gameObject.transform.localPosition = m_horizontalObjectLocalPositions[index];
                 continue;
             }
 

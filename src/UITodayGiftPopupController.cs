@@ -185,11 +185,11 @@ public class UITodayGiftPopupController : ViewController {
 
     private void adsCallback(AdCom.eCallBackResult result, AdCom.eAdCom adCom)
     {
-        // The callback result is not checked, so every callback claims the ad bonus with isAds
-        // true.
+        // Only a completed ad claims the ad bonus with isAds true; otherwise the popup stays open.
         m_block.SetActive(false);
 
-        requestTodayGiftReward(true);
+        if (result == AdCom.eCallBackResult.Success)
+            requestTodayGiftReward(true);
     }
 
     private void requestTodayGiftReserve()

@@ -22,6 +22,7 @@ public class UIUpgradeBonusPopupController : ViewController
     }
 
     private bool m_isCheckCreateContents;
+    private float m_glowAlpha;
 
     /// <summary>
     /// Existing loops are stopped first so that coGlow is never started twice. The reward and
@@ -36,6 +37,7 @@ public class UIUpgradeBonusPopupController : ViewController
             m_isCheckCreateContents = true;
 
             m_block.SetActive(false);
+            m_glowAlpha = m_glow.color.a;
             setReward();
             setState(eState.OpenUpgrade);
         }
@@ -87,12 +89,13 @@ public class UIUpgradeBonusPopupController : ViewController
     }
 
     /// <summary>
-    /// The ad result is not checked, so every callback claims the ad reward.
+    /// Only a completed ad claims the ad reward; otherwise the popup stays open.
     /// </summary>
     void adsCallback(AdCom.eCallBackResult result, AdCom.eAdCom adCom)
     {
         m_block.SetActive(false);
-        requestUpgradeBonusGet(true);
+        if (result == AdCom.eCallBackResult.Success)
+            requestUpgradeBonusGet(true);
     }
 
     void onClose()
@@ -172,7 +175,7 @@ public class UIUpgradeBonusPopupController : ViewController
     IEnumerator coGlow()
     {
         Color color = m_glow.color;
-        float maxAlpha = color.a * 255.0f;
+        float maxAlpha = m_glowAlpha * 255.0f;
         float animationDelta = maxAlpha;
         float time = 0.0f;
 

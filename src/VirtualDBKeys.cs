@@ -59,7 +59,6 @@ public class VirtualDBKeys
 			UserToolInventoryDB,
 			UserItemInventoryDB,
 			UserWaterTankDB,
-			LogUserAttendanceRewardDB,
 			AttendanceEventDB,
 			EventTimeEventDB,
 			UserGiftBoxDB,

@@ -179,7 +179,7 @@ public class VirtualPackageDB : VirtualDB
 	}
 
 	/// <summary>
-	/// Also adds the next package in the chain, if the table defines one.
+	/// Also adds the next package in the chain, if the table defines one and it is not there yet.
 	/// </summary>
 	public void setPurchase(long packageIdx)
 	{
@@ -213,7 +213,7 @@ public class VirtualPackageDB : VirtualDB
 			return;
 		}
 
-		if (0 == tbPackage.nextPackageIdx)
+		if (0 == tbPackage.nextPackageIdx || null != getPackage(tbPackage.nextPackageIdx))
 		{
 			return;
 		}

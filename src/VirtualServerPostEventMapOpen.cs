@@ -24,15 +24,15 @@ public class VirtualServerPostEventMapOpen : VirtualServerPost
             return toError(eServerError.ERR_NOT_ENOUGH_GOLD);
         }
 
-        // Gold is taken and saved before setOpen, so a setOpen failure keeps the charge.
-        userGame.gold -= eventMap.EntranceGold;
-        VirtualDB.update(userGame);
-
         VirtualEventMapDB eventMapDB = VirtualEventMapDB.get();
         if (eventMapDB.setOpen(cs.mapIdx, eventMap.ActiveTime) == false)
         {
             return toError(eServerError.ERR_MAP_NOT_EXIST);
         }
+
+        // Gold is taken only once setOpen succeeds, so a setOpen failure costs nothing.
+        userGame.gold -= eventMap.EntranceGold;
+        VirtualDB.update(userGame);
 
         VirtualDB.update(eventMapDB);
 

@@ -10,8 +10,8 @@ public class VirtualServerPostFishingSell : VirtualServerPost
     }
 
     /// <summary>
-    /// Sells the pending catch from the last cast. The catch is deleted only after both the sale
-    /// and the fish-book check succeed, so a failure leaves it available to retry.
+    /// Sells the pending catch from the last cast. The catch is deleted once the sale succeeds, so
+    /// a failed sale leaves it available to retry and a sold one cannot be sold again.
     /// </summary>
     public override string post(string sendPacket)
     {
@@ -46,6 +46,8 @@ public class VirtualServerPostFishingSell : VirtualServerPost
 			return toError(err);
 		}
 
+		_VirtualLogUserCaughtFishesDAO.deleteTempCaughtFish(command.uidx);
+
 		VirtualFishBooksDAO _VirtualFishBooksDAO = new VirtualFishBooksDAO();
 		_VirtualFishBooksDAO.checkCompleteFishBook(command.uidx, caughtFish, out err);
 
@@ -57,8 +59,6 @@ public class VirtualServerPostFishingSell : VirtualServerPost
 		VirtualUserGameDAO _VirtualUserGameDAO = new VirtualUserGameDAO();
 		// Read after the sale so the reply shows the updated exp, gold and level.
 		VirtualUserGameDB gameInfo = _VirtualUserGameDAO.readUserGame(command.uidx);
-
-		_VirtualLogUserCaughtFishesDAO.deleteTempCaughtFish(command.uidx);
 
 		SC_FishingSell result = new SC_FishingSell();
 		result.exp = gameInfo.exp;

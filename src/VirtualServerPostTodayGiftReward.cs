@@ -29,7 +29,7 @@ public class VirtualServerPostTodayGiftReward : VirtualServerPost
         db.recvTodayGiftDate = System.DateTime.Today.ToString();
         db.recvTodayGiftCount++;
         if (db.recvTodayGiftCount >= TableManager.Instance.getTodayGiftCount())
-            db.recvTodayGiftCount = 1;
+            db.recvTodayGiftCount = 0;
         VirtualDB.update(db);
 
         TBTodayGift nextData = TableManager.Instance.getTodayGift(data.NextIdx);
@@ -40,7 +40,7 @@ public class VirtualServerPostTodayGiftReward : VirtualServerPost
         sc.cash = game.cash;
         sc.gold = game.gold;
         sc.rewardType = data.ItemType;
-        sc.rewardCount = data.ItemCount;
+        sc.rewardCount = count;
         sc.reserveItemType = nextData.ItemType;
         sc.reserveItemCount = nextData.ItemCount;
 

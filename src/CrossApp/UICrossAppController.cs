@@ -104,6 +104,7 @@ namespace CrossApp
                         GameObject listItem = NGUITools.AddChild(m_normalScrollViewGrid.gameObject, m_normalScrollItemPrefab);
                         UICrossAppNormalData normalDataUi = listItem.GetComponent<UICrossAppNormalData>();
                         normalDataUi.initialize(normalData.package);
+                        normalDataUi.onLog = onLog;
 
                         normalDataUi.newUpdate.SetActive(normalData.newUpdate);
                         normalDataUi.installed.SetActive(normalData.installed);

@@ -1,7 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK, GoogleMobileAds.Api (the SDK can't be had here; its
 // AdapterState stays in src/). No network: an ad loads at once when asked, and when shown it opens,
 // rewards (a rewarded one) and closes, firing its events in that order. NoFill, set by a test, makes
-// every load fail instead.
+// every load fail instead; Skipped, set by a test, closes a rewarded ad before its reward.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,8 @@ namespace GoogleMobileAds.Api
         }
 
         public static bool NoFill { get; set; }
+
+        public static bool Skipped { get; set; }
     }
 
     public class AdRequest
@@ -124,7 +126,8 @@ namespace GoogleMobileAds.Api
         protected override void Shown()
         {
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            if (!MobileAds.Skipped)
+                OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
         }
     }
 

@@ -81,6 +81,18 @@ public class CollectionEventTests : GameTest
     }
 
     [Fact]
+    public void AnEventMapTheSaveDoesNotListStaysShutAndKeepsTheGold()
+    {
+        UnityEngine.PlayerPrefs.SetString(VirtualDBKeys.EventMapDB, "{\"m_infos\":[]}");
+        UnityEngine.PlayerPrefs.Save();
+        Restart();
+        AppController app = StartGame();
+
+        Assert.Equal((long)eServerError.ERR_MAP_NOT_EXIST, Code(Reply(cb => Packet.EventMapOpen(app.UIdx, app.AdmitCode, 101, app.gameObject, cb))));
+        Assert.Equal(1000, VirtualUserGameDB.get().gold);
+    }
+
+    [Fact]
     public void CloseCheckClosesAnOpenEventMapOncePastItsTime()
     {
         VirtualEventMapDB.get().setOpen(101, -1);

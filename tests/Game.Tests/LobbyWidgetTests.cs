@@ -120,6 +120,12 @@ public class LobbyWidgetTests : GameTest
 
         Assert.Equal(0f, slots[1].transform.localPosition.x);
         Assert.Equal(100f, slots[2].transform.localPosition.x);
+
+        slots[2].SetActive(false);
+        slots[0].SetActive(true);
+        row.sortHorizontalObjects();
+
+        Assert.Equal(100f, slots[1].transform.localPosition.x);
     }
 
     [Fact]

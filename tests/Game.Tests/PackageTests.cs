@@ -66,7 +66,7 @@ public class PackageTests : GameTest
             StoreBilling.AnswerPaid = false;
         }
 
-        Assert.Equal("Error code " + (int)eServerError.ERR_INVALID_RECEIPT, Text(Top<UIMessageBoxController>(), "m_text"));
+        Assert.Equal("Error code 2082", Text(Top<UIMessageBoxController>(), "m_text"));
         Assert.Equal(10, VirtualUserGameDB.get().cash);
         Assert.Empty(VirtualLogUserPaymentDB.get().payments);
     }

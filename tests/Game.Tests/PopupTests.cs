@@ -61,6 +61,26 @@ public class PopupTests : GameTest
     }
 
     [Fact]
+    public void AnAdClosedBeforeItsEndClaimsNoAdBonus()
+    {
+        try
+        {
+            GoogleMobileAds.Api.MobileAds.Skipped = true;
+            var gift = (UITodayGiftPopupController)Open("Panel(UITodayGiftPopup)");
+            gift.onRecvAdsClick();
+            var bonus = (UIUpgradeBonusPopupController)Open("Panel(UIUpgradeBonusPopup)");
+            bonus.onGetAds();
+
+            Assert.Equal(1000, AppController.Instance.Gold);
+            Assert.True(gift != null && bonus != null);
+        }
+        finally
+        {
+            GoogleMobileAds.Api.MobileAds.Skipped = false;
+        }
+    }
+
+    [Fact]
     public void TheTreasurePopupShowsEveryPrizeOnceOpened()
     {
         var items = Enumerable.Range(1, 10).Select(i => (object)new Dictionary<string, object> { { "item_type", "currency" }, { "item_idx", 1L }, { "item_count", (long)(i * 100) } }).ToList();

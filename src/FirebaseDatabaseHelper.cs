@@ -136,7 +136,7 @@ public class FirebaseDatabaseHelper
     }
 
     /// <summary>
-    /// IsFaulted is checked first because a faulted task also reports IsCompleted.
+    /// IsFaulted and IsCanceled are checked first because those tasks also report IsCompleted.
     /// </summary>
     public void logTask(Task<DataSnapshot> task)
     {
@@ -144,13 +144,13 @@ public class FirebaseDatabaseHelper
         {
             CDebug.logFormat("task IsFaulted, {0}", task.Exception.ToString());
         }
-        else if (task.IsCompleted)
-        {
-            CDebug.log("task IsCompleted");
-        }
         else if (task.IsCanceled)
         {
             CDebug.log("task IsCanceled");
+        }
+        else if (task.IsCompleted)
+        {
+            CDebug.log("task IsCompleted");
         }
     }
 
@@ -160,13 +160,13 @@ public class FirebaseDatabaseHelper
         {
             CDebug.logFormat("task IsFaulted, {0}", task.Exception.ToString());
         }
-        else if (task.IsCompleted)
-        {
-            CDebug.log("task IsCompleted");
-        }
         else if (task.IsCanceled)
         {
             CDebug.log("task IsCanceled");
+        }
+        else if (task.IsCompleted)
+        {
+            CDebug.log("task IsCompleted");
         }
     }
 }

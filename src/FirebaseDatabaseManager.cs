@@ -215,7 +215,7 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
          }).ContinueWith(task =>
          {
              m_helper.logTask(task);
-             callback?.Invoke(task.IsCompleted == true ? true : false);
+             callback?.Invoke(task.IsCompleted && !task.IsFaulted && !task.IsCanceled ? true : false);
          });
     }
 
@@ -320,7 +320,8 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
 
         addTodayRankingAsync(rankingData, (FirebaseRankingDatas rankingDatas) =>
         {
-            setTodayRankingData(rankingDatas);
+            if (rankingDatas != null)
+                setTodayRankingData(rankingDatas);
             callback?.Invoke(rankingDatas != null ? true : false);
         });
     }
@@ -412,7 +413,7 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
 
              if( callback != null)
              {
-                 if( task.IsCompleted)
+                 if( task.IsCompleted && !task.IsFaulted && !task.IsCanceled)
                  {
                      callback( rankingDatas);
                  }
@@ -444,6 +445,12 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
             {
                 getTimeStampAsync(Path.SERVER_TS, (FirebaseDatabaseTimeStamp ts) =>
                 {  
+                    if (ts.s_ts == 0)
+                    {
+                        callback?.Invoke(false);
+                        return;
+                    }
+
                     m_s_ts = ts;
                     setServerClientTimeDiff();
                     callback?.Invoke(true);
@@ -608,7 +615,7 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
             m_helper.logTask(task);
             if (callback != null)
             {
-                if (task.IsCompleted)
+                if (task.IsCompleted && !task.IsFaulted && !task.IsCanceled)
                 {
                     m_todayRanking.datas.clear();
                     m_myRankingData.clear();
@@ -937,7 +944,8 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
             {
                 setRecieveRewardAsync(m_myRankingData.uuid, (bool isSuccess) =>
                 {
-                    m_ydaRanking.datas.remove(m_myRankingData.uuid);
+                    if (isSuccess)
+                        m_ydaRanking.datas.remove(m_myRankingData.uuid);
                     callback?.Invoke(isSuccess, ydaMyRanking);
                 });
             }
@@ -984,7 +992,7 @@ public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>
 
             if ( callback != null)
             {
-                if (task.IsCompleted)
+                if (task.IsCompleted && !task.IsFaulted && !task.IsCanceled)
                 {
                     callback(true);
                 }

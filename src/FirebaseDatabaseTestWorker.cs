@@ -188,10 +188,10 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 		
 		getServerTimeStampAsync( (s_ts) => {
 			m_s_ts = s_ts;
-			// Runs before the null check, so the time diff is computed from whatever timestamp
+			// Runs before the empty check, so the time diff is computed from whatever timestamp
 			// came back, including the empty one.
 			setServerClientTimeDiff();
-			if ( null == s_ts ) {
+			if ( 0 == s_ts.s_ts ) {
 				if( null != callback ) callback( false );
 				return;
 			}
@@ -205,10 +205,9 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 				
 				getTodayRankingAsync( (todayRankingDatas) => {
 					setTodayRankingData( todayRankingDatas );
-					// Only the day of the month is compared. A different day means today's board
-					// belongs to an earlier day and must be rolled into yesterday's board before
-					// use.
-					if( s_ts.s_dt.Day == today_ts.s_dt.Day ) {
+					// The dates are compared. A different date means today's board belongs to an
+					// earlier day and must be rolled into yesterday's board before use.
+					if( s_ts.s_dt.Date == today_ts.s_dt.Date ) {
 						setMyRanking();
 						getYdaRanking( callback );
 					} else {
@@ -284,9 +283,8 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 				return TransactionResult.Success(mutableData);
 			}).ContinueWith( task => {
 				m_helper.logTask( task );
-				// IsCompleted is also true for faulted tasks, so this callback reports true for
-				// those as well.
-				if( null != callback ) callback( task.IsCompleted?true:false );
+				// IsCompleted is also true for faulted and canceled tasks, so those are ruled out.
+				if( null != callback ) callback( task.IsCompleted && !task.IsFaulted && !task.IsCanceled?true:false );
 			});
 	}
 	
@@ -332,17 +330,16 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	public void addTodayRanking( FirebaseRankingData rankingData, Action<bool> callback ) {
 		CDebug.logFormat("addTodayRanking {0}", rankingData.toString() );
 		addTodayRankingAsync( rankingData, (rankingDatas) =>{
-			setTodayRankingData( rankingDatas );
-			// Success reflects only whether the input was non-null, not whether the transaction
-			// committed or aborted.
-			if( null != callback ) callback( null == rankingData?false:true );
+			if( null != rankingDatas ) setTodayRankingData( rankingDatas );
+			// Success means the transaction committed; an aborted or failed one keeps the local board.
+			if( null != callback ) callback( null == rankingDatas?false:true );
 		});
 	}
 	
 	void addTodayRankingAsync( FirebaseRankingData rankingData, Action<FirebaseRankingDatas> callback ) {
 		CDebug.log("addTodayRankingAsync");
 		// Filled inside the transaction; it stays null if the transaction aborts, and the caller
-		// then clears the local board.
+		// then reports failure.
 		FirebaseRankingDatas rankingDatas = null;
 		m_helper.reference.Child( Path.TODAY_RANKING )
 			.RunTransaction( (MutableData mutableData) =>{
@@ -361,8 +358,8 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 						findMinFishSize( leaders, rankingData.uuid, out minIndex, out minFishSize, out myIndex );
 						//리더 리스트에 내데이타가 포함되어 있으면
 						if( 0 <= myIndex ) {
-							//내꺼가 최소 점수보다 크면 기준 최소점수를 바꿈
-							if ( minFishSize < rankingData.fishSize ) {
+							// My row is replaced only when the new catch beats the one it holds.
+							if ( parseFishSize( leaders[myIndex] as Dictionary<string, object> ) < rankingData.fishSize ) {
 								CDebug.log("fishSize 교체");
 								leaders[myIndex] = rankingData.makeTodayServerData();
 							} else {
@@ -409,7 +406,7 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 			}).ContinueWith( task => {
 				m_helper.logTask( task );
 				if( null != callback ) {
-					if( task.IsCompleted ) {
+					if( task.IsCompleted && !task.IsFaulted && !task.IsCanceled ) {
 						callback( rankingDatas );
 					} else {
 						callback( null );
@@ -501,7 +498,7 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 			}).ContinueWith( task => {
 				m_helper.logTask( task );
 				if( null != callback ) {
-					if( task.IsCompleted ) {
+					if( task.IsCompleted && !task.IsFaulted && !task.IsCanceled ) {
 						callback( true );
 					} else {
 						callback( false );
@@ -722,9 +719,11 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 		// it was taken.
 		if ( 0 < myRanking ) {
 			removeYdaMyRankingAsync( m_myRankingData.uuid, (isSuccess) => {
-				// The local row and my data are cleared even if the server removal failed.
-				m_ydaRanking.datas.remove( m_myRankingData.uuid );
-				m_myRankingData.clear();
+				// The local row and my data are cleared only once the server removal succeeded.
+				if( isSuccess ) {
+					m_ydaRanking.datas.remove( m_myRankingData.uuid );
+					m_myRankingData.clear();
+				}
 				if( null != callback ) callback( isSuccess, myRanking );
 			});
 		} else {
@@ -761,7 +760,7 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 			}).ContinueWith( task => {
 				m_helper.logTask( task );
 				if( null != callback ) {
-					if( task.IsCompleted ) {
+					if( task.IsCompleted && !task.IsFaulted && !task.IsCanceled ) {
 						callback( true );
 					} else {
 						callback( false );

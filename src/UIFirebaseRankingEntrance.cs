@@ -81,6 +81,8 @@ public class UIFirebaseRankingEntrance : MonoBehaviour
                         // closeTick is read as DateTime ticks and compared with local
                         // DateTime.Now.
                         var closeTick = (long)json["closeTick"];
+                        if (null != m_coEntranceCoolTime)
+                            StopCoroutine(m_coEntranceCoolTime);
                         m_coEntranceCoolTime = StartCoroutine(coEntranceCoolTime(closeTick));
                     }
                     else

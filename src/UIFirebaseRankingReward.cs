@@ -46,6 +46,7 @@ public class UIFirebaseRankingReward : MonoBehaviour
         else if (eReceiveResult.Fail == m_receiveResult)
         {
             showReceiveRewardFailToast();
+            m_button.isEnabled = true;
         }
 
         m_receiveResult = eReceiveResult.None;
@@ -69,13 +70,19 @@ public class UIFirebaseRankingReward : MonoBehaviour
     {
         var uidx = SingletonMonoBehaviour<AppController>.Instance.UIdx;
         var admitCode = SingletonMonoBehaviour<AppController>.Instance.AdmitCode;
-        // On reply, currency and cash are updated, the entrance is re-checked and the reward panel
-        // is hidden.
+        // On a success reply, currency and cash are updated, the entrance is re-checked and the
+        // reward panel is hidden; an error reply goes to the default error handler.
         var tbReward = SingletonMonoBehaviour<TableManager>.Instance.getRankingReward(ranking);
         var items = new CS_RankingRewardItems();
         items.items.Add(new CS_RankingRewardItems.Item { itemType = tbReward.ItemType, itemCount = (int)tbReward.ItemCount });
         Zenderex.Network.Packet.RankingReward(uidx, admitCode, items, gameObject, (json) =>
         {
+            if ((long) eServerError.ERR_NONE != (long) json["code"])
+            {
+                SingletonMonoBehaviour<AppController>.Instance.DefaultErrorHandler(json);
+                return;
+            }
+
             setRecvCurrency(json);
 
             m_entrance.set();
@@ -99,7 +106,8 @@ public class UIFirebaseRankingReward : MonoBehaviour
 
     public void onReward()
     {
-        // Disabled first, so another tap cannot send a second claim while one is pending.
+        // Disabled first, so another tap cannot send a second claim while one is pending; a failed
+        // claim enables it again.
         m_button.isEnabled = false;
 
         SA_Singleton<FirebaseDatabaseManager>.Instance.setRecieveReward((bool isSuccess, int ranking) =>

@@ -9,11 +9,15 @@ public class UIFirebaseRankingScrollItem : UIFirebaseRankingData
     {
         base.setData(data);
 
-        // Only positive rankings look up a reward. Otherwise the icon and count keep their current
-        // state.
+        // Only positive rankings look up a reward. Otherwise the icon and count are hidden.
         if (0 < data.ranking)
         {
             setReward(data.ranking);
+        }
+        else
+        {
+            m_rewardIcon.gameObject.SetActive(false);
+            m_rewardCount.gameObject.SetActive(false);
         }
     }
 

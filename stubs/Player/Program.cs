@@ -12,6 +12,7 @@
 //   click <object>/<method>  calls the method (what its button would call) on the named object, an
 //                            active one first, else an inactive one; a method of none of its
 //                            components is the object's own (SetActive false hides it)
+//   type <object> <text>     types the text into the named input field
 //   show                     the active objects with their texts, sprite names, button states and
 //                            local positions (where not zero)
 //   pause / resume           the app goes to the background / comes back (OnApplicationPause)
@@ -60,6 +61,9 @@ public static class Program
                         break;
                     case "click":
                         Click(words[1], words.Skip(2).ToArray());
+                        break;
+                    case "type":
+                        GameObject.Find(words[1]).GetComponent<UnityEngine.UI.InputField>().text = words[2].Trim('"');
                         break;
                     case "show":
                         Show();

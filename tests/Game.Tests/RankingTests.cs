@@ -54,6 +54,8 @@ public class RankingTests : GameTest
         Add("a", 300);
         Add("b", 900);
         Add("a", 500);
+        Add("a", 400);
+        Assert.Equal(2, m_manager.todayRanking.datas.dataCount);
 
         GetRanking();
 
@@ -102,6 +104,37 @@ public class RankingTests : GameTest
         Assert.True(popup.transform.Find("m_entrance").gameObject.activeSelf);
         GetRanking();
         Assert.False(m_manager.isYdaRankingReward());
+    }
+
+    [Fact]
+    public void AWorkersSmallerCatchOnAFullBoardKeepsTheLargerRowAndIsNotAdded()
+    {
+        var rows = Enumerable.Range(0, 50).Select(i => new Dictionary<string, object> { { "uu", i == 0 ? "me" : "u" + i }, { "fs", i == 0 ? 5000 : 1000 + i } }).ToList();
+        FirebaseDatabase.DefaultInstance.RootReference.Child("today/ranking").SetValueAsync(rows);
+        var worker = new GameObject("T_0").AddComponent<FirebaseDatabaseTestWorker>();
+        worker.stopThread();
+        worker.initialize(1);
+
+        bool? added = null;
+        worker.addTodayRanking(new FirebaseRankingData(new Dictionary<string, object> { { "uu", "me" }, { "fs", 3000 } }), ok => added = ok);
+        Until(() => added != null);
+
+        Assert.False(added);
+        var stored = (List<object>)FirebaseDatabase.DefaultInstance.RootReference.Child("today/ranking").GetValueAsync().Result.Value;
+        Assert.Equal(5000L, stored.Cast<Dictionary<string, object>>().Single(r => (string)r["uu"] == "me")["fs"]);
+    }
+
+    [Fact]
+    public void AFailedRewardClaimLetsThePlayerTapAgain()
+    {
+        var panel = new GameObject("UIFirebaseRankingReward");
+        panel.SetActive(false);
+        Resources.FillBlanks(panel.AddComponent<UIFirebaseRankingReward>());
+        panel.SetActive(true);
+
+        panel.GetComponent<UIFirebaseRankingReward>().onReward();
+
+        Until(() => panel.transform.Find("m_button").GetComponent<UIButton>().isEnabled);
     }
 
     [Fact]

@@ -213,7 +213,7 @@ public class TableManager : SingletonMonoBehaviour<TableManager>
     /// <summary>
     /// The fish grades of the weekly missions, from the global weekly_fish_grade_ids ("1|2|3").
     /// </summary>
-    public List<long> getWeeklyFisheGradeIds()
+    public List<long> getWeeklyFishGradeIds()
     {
         return GetGlobalStr("weekly_fish_grade_ids").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).ToList();
     }

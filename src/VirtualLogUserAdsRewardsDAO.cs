@@ -66,7 +66,7 @@ public class VirtualLogUserAdsRewardsDAO
 	/// <summary>
 	/// The promoted game's reward opens again a day from now; returns that date.
 	/// </summary>
-	public string setNextMoreGamesData(long idx)
+	public string setNextMoreGamesDate(long idx)
 	{
 		VirtualLogUserAdsRewardDB db = VirtualLogUserAdsRewardDB.get();
 		VirtualLogUserAdsRewardDB.MoreGames game = findMoreGames(idx);

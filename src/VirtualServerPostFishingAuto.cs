@@ -174,13 +174,13 @@ public class VirtualServerPostFishingAuto : VirtualServerPost
 			}
 			else if (equippedToolItemListExceptZeroItemCount[i].item_type.Equals("rod"))
 			{
-				VirtualRodEnchantsDAO.RodEnchant rodtEnchant = _VirtualRodEnchantsDAO.readRodEnchantByIdx(command.uidx, equippedToolItemListExceptZeroItemCount[i].item_idx, out errRodEnchant);
+				VirtualRodEnchantsDAO.RodEnchant rodEnchant = _VirtualRodEnchantsDAO.readRodEnchantByIdx(command.uidx, equippedToolItemListExceptZeroItemCount[i].item_idx, out errRodEnchant);
 				if (true == isFail(errRodEnchant))
 				{
 					return toError(errRodEnchant);
 				}
 
-				options.power_skill += rodtEnchant.option_power_skill;
+				options.power_skill += rodEnchant.option_power_skill;
 
 				// The "{"", ""}" default keeps both indexes valid when the option is empty. A
 				// non-empty option without a '|' splits to one element, and grade[1] then throws
@@ -188,14 +188,14 @@ public class VirtualServerPostFishingAuto : VirtualServerPost
 				string[] grade = new string[] { "", "" };
 				string[] rare = new string[] { "", "" };
 
-				if (!string.IsNullOrEmpty(rodtEnchant.option_grade))
+				if (!string.IsNullOrEmpty(rodEnchant.option_grade))
 				{
-					grade = rodtEnchant.option_grade.Split('|');
+					grade = rodEnchant.option_grade.Split('|');
 				}
 
-				if (!string.IsNullOrEmpty(rodtEnchant.option_rare))
+				if (!string.IsNullOrEmpty(rodEnchant.option_rare))
 				{
-					rare = rodtEnchant.option_rare.Split('|');
+					rare = rodEnchant.option_rare.Split('|');
 				}
 
 				if (!string.IsNullOrEmpty(grade[0]) && !string.IsNullOrEmpty(grade[1]))

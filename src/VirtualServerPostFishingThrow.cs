@@ -203,27 +203,27 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 			}
 			else if (equippedToolItemListExceptZeroItemCount[i].item_type.Equals("rod"))
 			{
-				VirtualRodEnchantsDAO.RodEnchant rodtEnchant = _VirtualRodEnchantsDAO.readRodEnchantByIdx(command.uidx, equippedToolItemListExceptZeroItemCount[i].item_idx, out errRodEnchant);
+				VirtualRodEnchantsDAO.RodEnchant rodEnchant = _VirtualRodEnchantsDAO.readRodEnchantByIdx(command.uidx, equippedToolItemListExceptZeroItemCount[i].item_idx, out errRodEnchant);
 				if (true == isFail(errRodEnchant))
 				{
 					return toError(errRodEnchant);
 				}
 
-				options.power_skill += rodtEnchant.option_power_skill;
+				options.power_skill += rodEnchant.option_power_skill;
 
 				// The default pair keeps the index checks valid for empty options. A non-empty
 				// option without '|' throws on grade[1].
 				string[] grade = new string[] { "", "" };
 				string[] rare = new string[] { "", "" };
 
-				if (!string.IsNullOrEmpty(rodtEnchant.option_grade))
+				if (!string.IsNullOrEmpty(rodEnchant.option_grade))
 				{
-					grade = rodtEnchant.option_grade.Split('|');
+					grade = rodEnchant.option_grade.Split('|');
 				}
 
-				if (!string.IsNullOrEmpty(rodtEnchant.option_rare))
+				if (!string.IsNullOrEmpty(rodEnchant.option_rare))
 				{
-					rare = rodtEnchant.option_rare.Split('|');
+					rare = rodEnchant.option_rare.Split('|');
 				}
 
 				if (!string.IsNullOrEmpty(grade[0]) && !string.IsNullOrEmpty(grade[1]))

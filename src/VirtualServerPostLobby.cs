@@ -13,7 +13,7 @@ public class VirtualServerPostLobby : VirtualServerPost
         VirtualUserItemInventoriesDAO pluginItem = new VirtualUserItemInventoriesDAO();
         VirtualUserToolInventoriesDAO pluginTool = new VirtualUserToolInventoriesDAO();
         VirtualUserWaterTanksDAO pluginWaterTank = new VirtualUserWaterTanksDAO();
-		VirtualUserAquariumsDAO pluginAquerium = new VirtualUserAquariumsDAO();
+		VirtualUserAquariumsDAO pluginAquarium = new VirtualUserAquariumsDAO();
         VirtualFishBooksDAO pluginFishBook = new VirtualFishBooksDAO();
         VirtualLogUserAdsRewardsDAO pluginLogAdsReward = new VirtualLogUserAdsRewardsDAO();
 
@@ -31,7 +31,7 @@ public class VirtualServerPostLobby : VirtualServerPost
 
         int max_fish = pluginWaterTank.readMaxSizeFishCount(cs.uidx);        
 
-        VirtualUserAquariumDB.EmptyUserAquarium emptyAquarium = pluginAquerium.getEmptyUserAquariumIdx(cs.uidx);
+        VirtualUserAquariumDB.EmptyUserAquarium emptyAquarium = pluginAquarium.getEmptyUserAquariumIdx(cs.uidx);
 
         int user_tool_count = pluginTool.readUserToolsCount(cs.uidx);
         int user_item_count = pluginItem.readUserItemsCount(cs.uidx);

@@ -26,18 +26,18 @@ public class VirtualServerPostLogin : VirtualServerPost
                                                                 );
 
         // 완전히 어항에 보낼 수행을 못했으면 인벤에 증가시키자.
-        VirtualUserWaterTanksDAO plugin1 = new VirtualUserWaterTanksDAO();
-        plugin1.checkInvalidAquariumWaterTankFishDB();
+        VirtualUserWaterTanksDAO pluginWaterTank = new VirtualUserWaterTanksDAO();
+        pluginWaterTank.checkInvalidAquariumWaterTankFishDB();
 
         // 완전히 서버에 갔다가 로컬에서 잡힌 물고기로 삭제될 수를 체크 했다면
-        VirtualLogUserCaughtFishesDAO plugin2 = new VirtualLogUserCaughtFishesDAO();
-        plugin2.checkInvalidCaughtFishDB();
+        VirtualLogUserCaughtFishesDAO pluginCaughtFish = new VirtualLogUserCaughtFishesDAO();
+        pluginCaughtFish.checkInvalidCaughtFishDB();
         
         // 10등급 물고기가 개체중에 가장 크다면 적응 시킴
-        VirtualWeeklyFishesDB plugin5 = VirtualWeeklyFishesDB.get();
-        plugin5.checkFishGrade();
+        VirtualWeeklyFishesDB weeklyFishesDB = VirtualWeeklyFishesDB.get();
+        weeklyFishesDB.checkFishGrade();
 
-        VirtualUserPlatformDB luckystarDB = VirtualUserPlatformDB.get();
+        VirtualUserPlatformDB platformDB = VirtualUserPlatformDB.get();
 
         SC_Login sc = new SC_Login();
 
@@ -49,8 +49,8 @@ public class VirtualServerPostLogin : VirtualServerPost
         sc.tutorial_step = data.tutorial_step;
 
         //이름.
-        sc.pf_name = luckystarDB.pf_name;  
-        sc.pf_img = luckystarDB.pf_img;
+        sc.pf_name = platformDB.pf_name;  
+        sc.pf_img = platformDB.pf_img;
 
         sc.admit_code = string.Empty;       // enc로 이관
 

@@ -25,30 +25,30 @@ public class VirtualServerPostShopBuy : VirtualServerPost
         // 2. 상점에 원하는 아이템이 있는지 체크
         //      ㄱ. 있다면 -> 상점에 원하는 아이템 가져옴.
         //      ㄴ. 없다면 -> 막음.
-        VirtualItemShopsDAO plugin1 = new VirtualItemShopsDAO();
-        TBShop tm = plugin1.readShopItemByIdx(cs.uidx, cs.shop_item_idx, userInfo.level, out eResult);
+        VirtualItemShopsDAO pluginShop = new VirtualItemShopsDAO();
+        TBShop tbShop = pluginShop.readShopItemByIdx(cs.uidx, cs.shop_item_idx, userInfo.level, out eResult);
         if (isFail(eResult))
             return toError(eResult);
 
         // 3. 아이템으로 교환이 가능한 아이템인지 알아 봄.
         //     ㄱ. 지원하는 아이템인 경우 성공하여 진행함.
         //     ㄴ. 지원하지 않는 아이템인 경우 에러 리턴.
-        VirtualUserItemInventoriesDAO plugin3 = new VirtualUserItemInventoriesDAO();
+        VirtualUserItemInventoriesDAO pluginItem = new VirtualUserItemInventoriesDAO();
         
-        plugin3.canAddThisItem(cs.uidx, tm.ItemType, tm.ItemIdx, out eResult);
+        pluginItem.canAddThisItem(cs.uidx, tbShop.ItemType, tbShop.ItemIdx, out eResult);
         if (isFail(eResult))
             return toError(eResult);
 
         // 4. 구매하려는 상품이 가진 돈으로 살 수 있는지 확인
-        if (tm.PriceType.Equals("g"))
+        if (tbShop.PriceType.Equals("g"))
         {
-            pluginGame.checkUserHaveEnoughGold(cs.uidx, tm.Price, out eResult);
+            pluginGame.checkUserHaveEnoughGold(cs.uidx, tbShop.Price, out eResult);
             if (isFail(eResult))
                 return toError(eResult);
         }
-        else if (tm.PriceType.Equals("c"))
+        else if (tbShop.PriceType.Equals("c"))
         {
-            pluginGame.checkUserHaveEnoughCash(cs.uidx, tm.Price, out eResult);
+            pluginGame.checkUserHaveEnoughCash(cs.uidx, tbShop.Price, out eResult);
             if (isFail(eResult))
                 return toError(eResult);
         }
@@ -58,7 +58,7 @@ public class VirtualServerPostShopBuy : VirtualServerPost
         }
         
         //  5. 보상 획득
-        plugin1.buyShopItem(cs.uidx, tm, out long user_item_idx, out eResult);
+        pluginShop.buyShopItem(cs.uidx, tbShop, out long user_item_idx, out eResult);
         if (isFail(eResult))
             return toError(eResult);
 
@@ -68,10 +68,10 @@ public class VirtualServerPostShopBuy : VirtualServerPost
         VirtualUserToolInventoriesDAO pluginTool = new VirtualUserToolInventoriesDAO();
         List<VirtualInventoryItem> equippedTools = pluginTool.readUserEquippedTools(cs.uidx);
 
-        List<VirtualInventoryItem> equippedItems = plugin3.readUserEquippedItemsExceptBoosters(cs.uidx);
+        List<VirtualInventoryItem> equippedItems = pluginItem.readUserEquippedItemsExceptBoosters(cs.uidx);
 
         int user_tool_count = pluginTool.readUserToolsCount(cs.uidx);
-        int user_item_count = plugin3.readUserItemsCount(cs.uidx);
+        int user_item_count = pluginItem.readUserItemsCount(cs.uidx);
 
 
         SC_ShopBuy sc = new SC_ShopBuy();

@@ -22,7 +22,7 @@ public class VirtualServerPostShopHook : VirtualServerPost
         userInfo.rc = rc;
 
         // 마을 광고
-        VirtualLogUserAdsRewardsDAO adsRewardsDB = new VirtualLogUserAdsRewardsDAO();
+        VirtualLogUserAdsRewardsDAO logUserAdsRewardsDAO = new VirtualLogUserAdsRewardsDAO();
 
         // 2. 상점의 찌 아이템 목록을 가져옴.
         VirtualItemShopsDAO itemShop = new VirtualItemShopsDAO();
@@ -53,7 +53,7 @@ public class VirtualServerPostShopHook : VirtualServerPost
         sc.min_ads_hook = min_ads_hook;
         sc.max_ads_hook = max_ads_hook;
         // 마을 광고
-        sc.adsNextHookDate   = adsRewardsDB.readNextHookDate();
+        sc.adsNextHookDate   = logUserAdsRewardsDAO.readNextHookDate();
 
         return toJson(sc);
     }

@@ -23,14 +23,14 @@ public class VirtualServerPostStoreCash : VirtualServerPost
         List<long> shops = store.readItemsByType(cs.uidx, "c");
 
         // 마을 광고
-        VirtualLogUserAdsRewardsDAO adsRewardsDB = new VirtualLogUserAdsRewardsDAO();
+        VirtualLogUserAdsRewardsDAO logUserAdsRewardsDAO = new VirtualLogUserAdsRewardsDAO();
 
         SC_StoreCash sc = new SC_StoreCash();
         sc.goods = shops;
         sc.min_ads_cash = min_ads_cash;
         sc.max_ads_cash = max_ads_cash;
         // 마을 광고
-        sc.adsNextCashDate   = adsRewardsDB.readNextCashDate();
+        sc.adsNextCashDate   = logUserAdsRewardsDAO.readNextCashDate();
 
         return toJson(sc);
     }

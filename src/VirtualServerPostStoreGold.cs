@@ -9,7 +9,7 @@ public class VirtualServerPostStoreGold : VirtualServerPost
         CS_StoreGold cs = fromJson<CS_StoreGold>(sendPacket);
 
         // 마을 광고
-        VirtualLogUserAdsRewardsDAO adsRewardsDB = new VirtualLogUserAdsRewardsDAO();
+        VirtualLogUserAdsRewardsDAO logUserAdsRewardsDAO = new VirtualLogUserAdsRewardsDAO();
 
         VirtualItemShopsDAO shop = new VirtualItemShopsDAO();
         List<TBShop> golds = shop.readShopGoldItems(cs.uidx);
@@ -39,7 +39,7 @@ public class VirtualServerPostStoreGold : VirtualServerPost
         sc.min_ads_gold = min_ads_gold;
         sc.max_ads_gold = max_ads_gold;
         // 마을 광고
-        sc.adsNextGoldDate   = adsRewardsDB.readNextGoldDate();
+        sc.adsNextGoldDate   = logUserAdsRewardsDAO.readNextGoldDate();
 
         return toJson(sc);
     }

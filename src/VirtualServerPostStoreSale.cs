@@ -9,8 +9,8 @@ public class VirtualServerPostStoreSale : VirtualServerPost
     {
         CS_StoreSale cs = fromJson<CS_StoreSale>(sendPacket);
 
-        VirtualStoreSaleEventsDAO plugin1 = new VirtualStoreSaleEventsDAO();
-        plugin1.readSalePoint(cs.uidx);
+        VirtualStoreSaleEventsDAO pluginStoreSale = new VirtualStoreSaleEventsDAO();
+        pluginStoreSale.readSalePoint(cs.uidx);
 
         SC_StoreSale sc = new SC_StoreSale();
         return toJson(sc);

@@ -17,17 +17,17 @@ public class VirtualUserToolInventoryDB  : VirtualDB
 		var db = new VirtualUserToolInventoryDB();
 		db.items = new List<VirtualInventoryItem>();
 		
-		List<TBDefaultItem> rkList = TableManager.Instance.getDefaultInventoryTools();
-		foreach (var item in rkList)
+		List<TBDefaultItem> defaultTools = TableManager.Instance.getDefaultInventoryTools();
+		foreach (var item in defaultTools)
 		{
 			// Only reel and rod rows are seeded; any other item type in the default table is
 			// skipped.
 			if (Global.ItemType.reel.ToString() == item.ItemType)
 			{
-				TBReelEnchant tb =  TableManager.Instance.GetReelEnchant(item.ItemIdx);
+				TBReelEnchant reel =  TableManager.Instance.GetReelEnchant(item.ItemIdx);
 				// The stored durability comes from the enchant table row, not the default row, and
 				// is truncated to int.
-				db.addItem("reel", tb.ReelIdx, (int)tb.Durability, item.Equipped);
+				db.addItem("reel", reel.ReelIdx, (int)reel.Durability, item.Equipped);
 			}
 			else if (Global.ItemType.rod.ToString() == item.ItemType)
 			{

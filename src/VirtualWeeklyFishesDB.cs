@@ -92,7 +92,7 @@ public class VirtualWeeklyFishesDB  : VirtualDB
 	private void setWeeklyFishes()
 	{
 		weeklyFishes.Clear();
-		List<long> fishGradeIds = TableManager.Instance.getWeeklyFisheGradeIds();
+		List<long> fishGradeIds = TableManager.Instance.getWeeklyFishGradeIds();
 		foreach (long id in fishGradeIds)
 		{
 			TBFishGrade fishGrade = TableManager.Instance.GetFishGrade(id);

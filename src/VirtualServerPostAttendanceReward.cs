@@ -18,14 +18,14 @@ public class VirtualServerPostAttendanceReward : VirtualServerPost
         int existAttendanceReward = logUserAttendanceRewardsDAO.checkReceivedAttendanceReward();
         if (existAttendanceReward == 1)
         {
-            return toJson(new SC_Base { code = 2025 });
+            return toError(eServerError.ERR_REWARD_ALREADY_PAID);
         }
 
         int count = logUserAttendanceRewardsDAO.readAttendanceRewardCount(cs.uidx);
         // Example: with 3 rewards received, only day 4 is accepted.
         if (cs.day != count + 1)
         {
-            return toJson(new SC_Base { code = 2093 });
+            return toError(eServerError.ERR_CHANGED_ATTENDANCE_REWARD);
         }
 
         VirtualAttendanceEventsDAO attendanceEventsDAO = new VirtualAttendanceEventsDAO();
@@ -33,7 +33,7 @@ public class VirtualServerPostAttendanceReward : VirtualServerPost
         bool hasReceivedReward = attendanceEventsDAO.receiveReward(cs.uidx, cs.day);
         if (hasReceivedReward == false)
         {
-            return toJson(new SC_Base { code = 1008 });
+            return toError(eServerError.ERR_UNKNOWN);
         }
 
         // Balances are read after receiveReward so the reply reflects the granted reward.

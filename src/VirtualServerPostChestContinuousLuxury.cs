@@ -13,7 +13,7 @@ public class VirtualServerPostChestContinuousLuxury : VirtualServerPost
         CS_ChestContinuousLuxury cs = fromJson<CS_ChestContinuousLuxury>(sendPacket);
 
         VirtualUserItemInventoriesDAO userItemInventoriesDAO = new VirtualUserItemInventoriesDAO();
-        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, "ticket", 5);
+        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, VirtualConfigGame.ITEM_TYPE.TICKET, VirtualConfigGame.TICKET_ITEM_IDX.LUXURY_BOX_KEY);
         // Nine keys are required here while ten draws are made below.
         if (luxury_box_key == null ||
             luxury_box_key.item_count < 9)

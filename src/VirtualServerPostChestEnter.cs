@@ -12,8 +12,8 @@ public class VirtualServerPostChestEnter : VirtualServerPost
         CS_ChestEnter cs = fromJson<CS_ChestEnter>(sendPacket);
 
         VirtualUserItemInventoriesDAO userItemInventoriesDAO = new VirtualUserItemInventoriesDAO();
-        VirtualInventoryItem normal_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, "ticket", 4);
-        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, "ticket", 5);
+        VirtualInventoryItem normal_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, VirtualConfigGame.ITEM_TYPE.TICKET, VirtualConfigGame.TICKET_ITEM_IDX.NORMAL_BOX_KEY);
+        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(cs.uidx, VirtualConfigGame.ITEM_TYPE.TICKET, VirtualConfigGame.TICKET_ITEM_IDX.LUXURY_BOX_KEY);
 
         SC_ChestEnter sc = new SC_ChestEnter();
         sc.normal = (normal_box_key != null) ? normal_box_key.item_count : 0;

@@ -43,7 +43,7 @@ public class VirtualServerPostChestLuxury : VirtualServerPost
     private bool existLuxuryBoxKey(int uidx)
     {
         VirtualUserItemInventoriesDAO userItemInventoriesDAO = new VirtualUserItemInventoriesDAO();
-        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(uidx, "ticket", 5);
+        VirtualInventoryItem luxury_box_key = userItemInventoriesDAO.readUserItemByItemIdxAndType(uidx, VirtualConfigGame.ITEM_TYPE.TICKET, VirtualConfigGame.TICKET_ITEM_IDX.LUXURY_BOX_KEY);
 
         if (luxury_box_key == null)
         {

@@ -30,8 +30,9 @@ public class VirtualServerPostEnoughInventoryFreeSpace : VirtualServerPost
         SC_EnoughInventoryFreeSpace sc = new SC_EnoughInventoryFreeSpace();
         if (isEnough == false)
         {
-            // The code is set to 2041 on shortage; otherwise the default reply code is kept.
-            sc.code = 2041;
+            // The code is set to ERR_NOT_ENOUGH_BAG_SIZE on shortage; otherwise the default reply code is
+            // kept.
+            sc.code = (int) eServerError.ERR_NOT_ENOUGH_BAG_SIZE;
         }
 
         return toJson(sc);

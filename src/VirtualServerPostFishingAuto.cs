@@ -299,37 +299,37 @@ public class VirtualServerPostFishingAuto : VirtualServerPost
 				{
 					switch (boosterType)
 					{
-						case 1:
+						case VirtualConfigGame.BOOSTER_TYPE.A_GRADE_UP:
 						options.grade["a"] += booster.value;
 						break;
 
-						case 2:
+						case VirtualConfigGame.BOOSTER_TYPE.S_GRADE_UP:
 						options.grade["s"] += booster.value;
 						break;
 
-						case 3:
+						case VirtualConfigGame.BOOSTER_TYPE.SS_GRADE_UP:
 						options.grade["ss"] += booster.value;
 						break;
 
-						case 4:
+						case VirtualConfigGame.BOOSTER_TYPE.SSS_GRADE_UP:
 						options.grade["sss"] += booster.value;
 						break;
 
 						// A rarity booster raises rares 4 and 5 by the same value.
-						case 5:
+						case VirtualConfigGame.BOOSTER_TYPE.RARE_4_5_UP:
 						options.rare["4"] += booster.value;
 						options.rare["5"] += booster.value;
 						break;
 
-						case 8:
+						case VirtualConfigGame.BOOSTER_TYPE.ROD_DAMAGE_UP:
 						options.rod_damage += booster.value;
 						break;
 
-						case 7:
+						case VirtualConfigGame.BOOSTER_TYPE.REEL_DAMAGE_UP:
 						options.reel_damage += booster.value;
 						break;
 
-						case 9:
+						case VirtualConfigGame.BOOSTER_TYPE.POWER_DAMAGE_UP:
 						options.power_skill += booster.value;
 						break;
 					}

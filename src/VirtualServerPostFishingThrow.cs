@@ -325,36 +325,36 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 				{
 					switch (boosterType)
 					{
-						case 1:
+						case VirtualConfigGame.BOOSTER_TYPE.A_GRADE_UP:
 						options.grade["a"] += (float)booster.value;
 						break;
 
-						case 2:
+						case VirtualConfigGame.BOOSTER_TYPE.S_GRADE_UP:
 						options.grade["s"] += (float)booster.value;
 						break;
 
-						case 3:
+						case VirtualConfigGame.BOOSTER_TYPE.SS_GRADE_UP:
 						options.grade["ss"] += (float)booster.value;
 						break;
 
-						case 4:
+						case VirtualConfigGame.BOOSTER_TYPE.SSS_GRADE_UP:
 						options.grade["sss"] += (float)booster.value;
 						break;
 
-						case 5:
+						case VirtualConfigGame.BOOSTER_TYPE.RARE_4_5_UP:
 						options.rare["4"] += (float)booster.value;
 						options.rare["5"] += (float)booster.value;
 						break;
 
-						case 8:
+						case VirtualConfigGame.BOOSTER_TYPE.ROD_DAMAGE_UP:
 						options.rod_damage += booster.value;
 						break;
 
-						case 7:
+						case VirtualConfigGame.BOOSTER_TYPE.REEL_DAMAGE_UP:
 						options.reel_damage += booster.value;
 						break;
 
-						case 9:
+						case VirtualConfigGame.BOOSTER_TYPE.POWER_DAMAGE_UP:
 						options.power_skill += booster.value;
 						break;
 					}

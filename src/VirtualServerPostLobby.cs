@@ -44,7 +44,7 @@ public class VirtualServerPostLobby : VirtualServerPost
 
         SC_Lobby sc = new SC_Lobby();
 
-        sc.code = 1000;
+        sc.code = (int) eServerError.ERR_NONE;
 
         sc.game.level = game.level;
         sc.game.exp = game.exp;

@@ -41,7 +41,7 @@ public class VirtualServerPostLogin : VirtualServerPost
 
         SC_Login sc = new SC_Login();
 
-        sc.code = 1000;
+        sc.code = (int) eServerError.ERR_NONE;
         sc.uidx = 0;
 
         VirtualUserGameDB data = game.readUserGame(cs.uidx);

@@ -31,7 +31,6 @@ public class VirtualServerMoreGamesReward : VirtualServerPost
         }
 
         // 6. 다음날짜를 저장해둔다.
-        VirtualLogUserAdsRewardDB logUserAdsRewardDB = VirtualLogUserAdsRewardDB.get();
         // Returns the new next date for this entry, which the client uses for its timer.
         string nextDate = logUserAdsRewardsDAO.setNextMoreGamesDate(cs.idx);
 

@@ -34,8 +34,8 @@ public class VirtualServerPostFishingAuto : VirtualServerPost
 
 		// Table values are percentages. For example, casting_perfect = 120 gives a multiplier of
 		// 1.2.
-		float castingPerfectRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_perfect") / 100f;
-		float groundBaitPerfectRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_perfect") / 100f;
+		float castingPerfectRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_perfect") / 100f;
+		float groundBaitPerfectRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_perfect") / 100f;
 
 		bool isMul = false;
 		bool isTide = false;

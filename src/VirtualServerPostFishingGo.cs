@@ -22,11 +22,10 @@ public class VirtualServerPostFishingGo : VirtualServerPost
 		
 		VirtualUserMapsDAO _VirtualUserMapsDAO = new VirtualUserMapsDAO();
 		int canEnterMapIndex = _VirtualUserMapsDAO.readCanEnterMapByLevel(command.uidx, gameInfo.level);
-		// Zero means no map is open at the user's level. This error is sent as a coded SC_Base,
-		// not through toError.
+		// Zero means no map is open at the user's level.
 		if (0 == canEnterMapIndex)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_USER_LEVEL_NOT_ENOUGH_FOR_ENTER_MAP});
+			return toError(eServerError.ERR_USER_LEVEL_NOT_ENOUGH_FOR_ENTER_MAP);
 		}
 		
 		int lastEnteredMap = _VirtualUserMapsDAO.readUserEnteredMap(command.uidx);

@@ -24,7 +24,7 @@ public class VirtualServerPostFishingGround : VirtualServerPost
 		VirtualUserMapsDAO _VirtualUserMapsDAO = new VirtualUserMapsDAO();
 		if (!_VirtualUserMapsDAO.checkUserCanEnterMap(command.uidx, command.map_idx))
 		{
-			return toJson(new SC_Base(){code = (int) eServerError.ERR_MAP_IS_NOT_OPEN});
+			return toError(eServerError.ERR_MAP_IS_NOT_OPEN);
 		}
 
 

@@ -23,7 +23,7 @@ public class VirtualServerPostFishingSell : VirtualServerPost
 		SC_FishingThrow.Fish caughtFish = _VirtualLogUserCaughtFishesDAO.readTempCaughtFish(command.uidx);
 		if (null == caughtFish)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_FISH_NST_SET});
+			return toError(eServerError.ERR_FISH_NST_SET);
 		}
 
 		// 판매 불가

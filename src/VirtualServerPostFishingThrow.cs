@@ -64,33 +64,33 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 			if (command.fish_bait == "p")
 			{
 				// Table values are percentages. For example, casting_good = 50 gives 0.5.
-				castingRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_perfect") / 100f;
+				castingRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_perfect") / 100f;
 			}
 			else if (command.fish_bait == "g")
 			{
-				castingRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_good") / 100f;
+				castingRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_good") / 100f;
 			}
 			else if (command.fish_bait == "m")
 			{
-				castingRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_miss") / 100f;
+				castingRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("casting_miss") / 100f;
 			}
 			
 			if (command.ground_bait == "p")
 			{
-				groundBaitRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_perfect") / 100f;
+				groundBaitRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_perfect") / 100f;
 			}
 			else if (command.ground_bait == "g")
 			{
-				groundBaitRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_good") / 100f;
+				groundBaitRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_good") / 100f;
 			}
 			else if (command.ground_bait  == "m")
 			{
-				groundBaitRate = (float)SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_miss") / 100f;
+				groundBaitRate = SingletonMonoBehaviour<TableManager>.Instance.GetGlobalInt("ground_bait_miss") / 100f;
 			}
 		}
 		else
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_INVALID_GRADE_TYPE});
+			return toError(eServerError.ERR_INVALID_GRADE_TYPE);
 		}
 		
 		int mapIndex = (int) command.mapIdx;
@@ -101,7 +101,7 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 		// Zero or negative hooks stop the throw before any inventory changes.
 		if (0 >= gameInfo.hook)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_NOT_ENOUGH_HOOK});
+			return toError(eServerError.ERR_NOT_ENOUGH_HOOK);
 		}
 			
 		VirtualUserItemInventoriesDAO _VirtualUserItemInventoriesDAO = new VirtualUserItemInventoriesDAO();
@@ -109,10 +109,10 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 
 
 		VirtualUserToolInventoriesDAO _VirtualUserToolInventoriesDAO = new VirtualUserToolInventoriesDAO();
-		System.Collections.Generic.List<VirtualInventoryItem> equippedToolItemList = _VirtualUserToolInventoriesDAO.readUserEquippedTools(command.uidx);
+		List<VirtualInventoryItem> equippedToolItemList = _VirtualUserToolInventoriesDAO.readUserEquippedTools(command.uidx);
 
 		// 유저의 장착 상태 갯수가 0개가 아닌 장비아이템만 추출
-		System.Collections.Generic.List<VirtualInventoryItem> equippedToolItemListExceptZeroItemCount = new System.Collections.Generic.List<VirtualInventoryItem>();
+		List<VirtualInventoryItem> equippedToolItemListExceptZeroItemCount = new List<VirtualInventoryItem>();
 		bool isGetItemTypeRod = false;
 		bool isGetItemTypeReel = false;
 		foreach(VirtualInventoryItem item in equippedToolItemList)
@@ -138,17 +138,17 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 		// piece is reported.
 		if (false == isGetItemTypeRod)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_USER_ROD_NOT_ENOUGH});
+			return toError(eServerError.ERR_USER_ROD_NOT_ENOUGH);
 		}
 
 		if (false == isGetItemTypeReel)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_USER_REEL_NOT_ENOUGH});
+			return toError(eServerError.ERR_USER_REEL_NOT_ENOUGH);
 		}
 
 
-		System.Collections.Generic.List<VirtualInventoryItem> equippedItemList = _VirtualUserItemInventoriesDAO.readUserEquippedItems(command.uidx);
-		System.Collections.Generic.List<VirtualInventoryItem> equippedItemListExceptZeroItemCount = new System.Collections.Generic.List<VirtualInventoryItem>();
+		List<VirtualInventoryItem> equippedItemList = _VirtualUserItemInventoriesDAO.readUserEquippedItems(command.uidx);
+		List<VirtualInventoryItem> equippedItemListExceptZeroItemCount = new List<VirtualInventoryItem>();
 		bool isGetItemTypeFishLine = false;
 		bool isGetItemTypeFishBait = false;
 
@@ -172,12 +172,12 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 
 		if (false == isGetItemTypeFishLine)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_USER_FISH_LINE_NOT_ENOUGH});
+			return toError(eServerError.ERR_USER_FISH_LINE_NOT_ENOUGH);
 		}
 
 		if (false == isGetItemTypeFishBait)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_USER_FISH_BAIT_NOT_ENOUGH});
+			return toError(eServerError.ERR_USER_FISH_BAIT_NOT_ENOUGH);
 		}
 			
 		VirtualReelEnchantsDAO _VirtualReelEnchantsDAO = new VirtualReelEnchantsDAO();
@@ -326,24 +326,24 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 					switch (boosterType)
 					{
 						case VirtualConfigGame.BOOSTER_TYPE.A_GRADE_UP:
-						options.grade["a"] += (float)booster.value;
+						options.grade["a"] += booster.value;
 						break;
 
 						case VirtualConfigGame.BOOSTER_TYPE.S_GRADE_UP:
-						options.grade["s"] += (float)booster.value;
+						options.grade["s"] += booster.value;
 						break;
 
 						case VirtualConfigGame.BOOSTER_TYPE.SS_GRADE_UP:
-						options.grade["ss"] += (float)booster.value;
+						options.grade["ss"] += booster.value;
 						break;
 
 						case VirtualConfigGame.BOOSTER_TYPE.SSS_GRADE_UP:
-						options.grade["sss"] += (float)booster.value;
+						options.grade["sss"] += booster.value;
 						break;
 
 						case VirtualConfigGame.BOOSTER_TYPE.RARE_4_5_UP:
-						options.rare["4"] += (float)booster.value;
-						options.rare["5"] += (float)booster.value;
+						options.rare["4"] += booster.value;
+						options.rare["5"] += booster.value;
 						break;
 
 						case VirtualConfigGame.BOOSTER_TYPE.ROD_DAMAGE_UP:
@@ -388,7 +388,7 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 
 		if (0 == caughtFishRare)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_FISH_NOT_EXIST});
+			return toError(eServerError.ERR_FISH_NOT_EXIST);
 		}
 
 
@@ -398,7 +398,7 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 		int caughtFishGrade = _VirtualFishGradeProbabilitiesDAO.readCaughtFishGrade(command.uidx, command.mul, command.tide, options.grade);
 		if (0 == caughtFishGrade)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_INVALID_DB_DATA});
+			return toError(eServerError.ERR_INVALID_DB_DATA);
 		}
 
 
@@ -408,7 +408,7 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 		SC_FishingThrow.Fish caughtFish = _VirtualFishGradeDAO.readFishByGrade(command.uidx, caughtFishRare, caughtFishGrade);
 		if(null == caughtFish)
 		{
-			return toJson(new SC_Base() {code = (int) eServerError.ERR_FISH_NOT_EXIST});
+			return toError(eServerError.ERR_FISH_NOT_EXIST);
 		}
 
 		// 어종별 맵 인덱스
@@ -497,7 +497,7 @@ public class VirtualServerPostFishingThrow : VirtualServerPost
 			}
 		}
 
-		System.Collections.Generic.List<VirtualInventoryItem> equippedItemListExceptBoosters = _VirtualUserItemInventoriesDAO.readUserEquippedItemsExceptBoosters(command.uidx);
+		List<VirtualInventoryItem> equippedItemListExceptBoosters = _VirtualUserItemInventoriesDAO.readUserEquippedItemsExceptBoosters(command.uidx);
 		foreach(VirtualInventoryItem item in equippedItemListExceptBoosters)
 		{
 			if (item.item_type.Equals("fish_line"))

@@ -32,7 +32,7 @@ public class VirtualServerPostMaterials : VirtualServerPost
         string itemType = tbEvolutionMaterial.MaterialItemList.MaterialItemType;
         long itemIdx = tbEvolutionMaterial.MaterialItemList.MaterialItemIdx;
 
-        VirtualServerPostMaterials.Tool tool = new VirtualServerPostMaterials.Tool();
+        Tool tool = new Tool();
 
         if (!string.IsNullOrEmpty(itemType) && itemIdx > 0)
         {

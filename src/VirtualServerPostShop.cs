@@ -24,7 +24,7 @@ public class VirtualServerPostShop : VirtualServerPost
         VirtualUserPaymentsDAO userPayment = new VirtualUserPaymentsDAO();
         int rc = userPayment.readUserTotalPayment(cs.uidx);
 
-        VirtualServerPost.UserInfo userInfo = new VirtualServerPost.UserInfo();
+        UserInfo userInfo = new UserInfo();
         userInfo.level = data.level;
         userInfo.vip_level = data.vip_level;
         userInfo.rc = rc;

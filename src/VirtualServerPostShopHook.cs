@@ -16,7 +16,7 @@ public class VirtualServerPostShopHook : VirtualServerPost
         VirtualUserPaymentsDAO userPayment = new VirtualUserPaymentsDAO();
         int rc = userPayment.readUserTotalPayment(cs.uidx);
 
-        VirtualServerPost.UserInfo userInfo = new VirtualServerPost.UserInfo();
+        UserInfo userInfo = new UserInfo();
         userInfo.level = game.level;
         userInfo.vip_level = game.vip_level;
         userInfo.rc = rc;

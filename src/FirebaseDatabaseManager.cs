@@ -13,7 +13,7 @@ using UnityEngine.UI;
  *      현재 서버시간 : real/s_ts
  *      오늘 랭킹ts : real/today/ts
  *           각 ud에 대한 fs(fishSize), uu(uuid))
- *      오늘 랭킹 : real/today/raning
+ *      오늘 랭킹 : real/today/ranking
  *      어제 랭킹 : real/yda/ranking
  */
 public class FirebaseDatabaseManager : SA_Singleton<FirebaseDatabaseManager>

@@ -102,8 +102,6 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	}
 	
 	void randRun( Action<bool> callback ) {
-		System.Random rand = new System.Random();
-		
 		int type = 2;
 		
 		Debug.LogFormat("Run {0}, type {1}", m_threadId, type);
@@ -120,13 +118,13 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 		int fishId    = rand.Next( 1, 200 );
 		int fishSize  = rand.Next( 100, 200000 );
 		int userLevel = rand.Next( 1, 99 );
-		string uuid   = "UserId_" + rand.Next( 1, 1000 );
+		string userId   = "UserId_" + rand.Next( 1, 1000 );
 		string userUUID   = "UUID_" + rand.Next( 1, 10000 );
 		FirebaseRankingData myData = new FirebaseRankingData( new Dictionary<string, object>() {
 			{ "pu", "https://test.com" },
 			{ "cc", "kr" },
 			{ "lv", userLevel },
-			{ "ud", uuid },
+			{ "ud", userId },
 			{ "fd", fishId },
 			{ "fs", fishSize },
 			{ "uu", userUUID }
@@ -617,8 +615,8 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 	
 	void setGetRankingCoolTime() {
 		TBRanking tbRanking = SingletonMonoBehaviour<TableManager>.Instance.getRanking();
-		DateTime now = DateTime.Now.AddSeconds( tbRanking.TodayRequestCoolTime );
-	    m_getRankingCoolTime = now.Ticks;
+		DateTime dt = DateTime.Now.AddSeconds( tbRanking.TodayRequestCoolTime );
+	    m_getRankingCoolTime = dt.Ticks;
 	}
 	
 	long getServerResetTime() {
@@ -771,9 +769,9 @@ public class FirebaseDatabaseTestWorker : MonoBehaviour
 #endregion
 
 	void setServerClientTimeDiff() {
-		DateTime serverDatetTime = m_s_ts.c_dt;
+		DateTime serverDateTime = m_s_ts.c_dt;
 		DateTime clientDateTime = DateTime.Now;
-		TimeSpan span = clientDateTime - serverDatetTime;
+		TimeSpan span = clientDateTime - serverDateTime;
 		// Positive when the device clock is ahead of the server, in whole seconds.
 		m_serverClientTimeDiff = (long)span.TotalSeconds;
 	}

@@ -315,8 +315,7 @@ public class FirebaseRankingDatas
     /// </summary>
     public FirebaseRankingData findData(string uuid)
     {
-        FirebaseRankingData d = m_datas.Where(d_ => d_.uuid == uuid).FirstOrDefault<FirebaseRankingData>();
-        return d;
+        return m_datas.Where(data => data.uuid == uuid).FirstOrDefault<FirebaseRankingData>();
     }
 
     public FirebaseRankingData firstData()

@@ -107,15 +107,15 @@ public class UIFirebaseRankingController : ViewController
             }
             else
             {
-                // Despite the names, day holds hours and hour holds minutes: 3725 s gives 1 and 2.
-                int day = remainSecond / 3600;
-                int hour = (remainSecond % 3600) / 60;
+                // Hours and minutes left: 3725 s gives 1 and 2.
+                int hour = remainSecond / 3600;
+                int minute = (remainSecond % 3600) / 60;
                 // With under a minute left, shows one minute instead of zero.
-                if( day == 0 && hour == 0 )
+                if( hour == 0 && minute == 0 )
                 {                    
-                    hour = 1;
+                    minute = 1;
                 }
-                m_rankingCoolTime.text = SingletonMonoBehaviour<TableManager>.Instance.GetString("firebase_ranking_cooltime", day, hour);
+                m_rankingCoolTime.text = SingletonMonoBehaviour<TableManager>.Instance.GetString("firebase_ranking_cooltime", hour, minute);
             }
             yield return new WaitForSeconds(1.0f);
         }

@@ -28,7 +28,7 @@ public class UIFirebaseRankingEntrance : MonoBehaviour
     public void set()
     {
         checkEntranceStatus();
-        setEnteranceCost();
+        setEntranceCost();
     }
 
     /// <summary>
@@ -132,7 +132,7 @@ public class UIFirebaseRankingEntrance : MonoBehaviour
         m_cost.SetActive(!isOpen);
     }
 
-    void setEnteranceCost()
+    void setEntranceCost()
     {
         var tbevent = SingletonMonoBehaviour<TableManager>.Instance.GetEventMap(getMapIdx());
         var goldCost = Util.GetComma(tbevent.EntranceGold);

@@ -129,10 +129,10 @@ namespace RankingServer
                 {
                     if (HttpStatusCode.OK == response.StatusCode)
                     {
-                        var requestStream = response.GetResponseStream();
-                        using (var responseStream = new StreamReader(requestStream))
+                        var responseStream = response.GetResponseStream();
+                        using (var reader = new StreamReader(responseStream))
                         {
-                            var text = responseStream.ReadToEnd();
+                            var text = reader.ReadToEnd();
 
                             recvSuccess(protocolType, text, callback);
                         }
@@ -249,9 +249,8 @@ namespace RankingServer
             headers.Add("Content-Type", "application/json");
             
             var packetText = makePacketData(packet);
-            WWW www = null;
-            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(packetText);
-            www = new WWW(getUrl(), bytes, headers);
+            byte[] bytes = Encoding.UTF8.GetBytes(packetText);
+            WWW www = new WWW(getUrl(), bytes, headers);
 
             monoBehaviour.StartCoroutine(coWaitForHttp(www, protocolType, callback));
         }
@@ -338,8 +337,7 @@ namespace RankingServer
                 var packetData = new PacketData();
                 packetData.data = packet;
 
-                var packetText = JsonUtility.ToJson(packetData);
-                return packetText;
+                return JsonUtility.ToJson(packetData);
             }
             else
             {

@@ -58,17 +58,14 @@ namespace RankingServer
 
         protected virtual T fromJson<T>(string packet) where T : RankingPacket
         {
-            var p = JsonUtility.FromJson<T>(packet);
-
-            return p;
+            return JsonUtility.FromJson<T>(packet);
         }
 
         public virtual string toJson(RankingPacket packet)
         {
             // JsonUtility serializes only public and [Serializable] fields, without pretty
             // printing.
-            var text = JsonUtility.ToJson(packet, false);
-            return text;
+            return JsonUtility.ToJson(packet, false);
         }
 
         protected virtual void outputError(int error)
@@ -80,7 +77,7 @@ namespace RankingServer
 
         protected string decrypt(string text)
         {
-            return AES.Decode(text, m_crypt.iv, m_crypt.key); ;
+            return AES.Decode(text, m_crypt.iv, m_crypt.key);
         }
 
         protected string encrypt(string text)

@@ -136,10 +136,10 @@ public class AdMobClient : AdCom
     {
         Debug.Log("CreateRewardAdeRequest");
         // Stays null if the builder throws, so LoadAd then receives a null request.
-        AdRequest at = null;
+        AdRequest request = null;
         try
         {
-            at = new AdRequest.Builder()
+            request = new AdRequest.Builder()
                     .AddTestDevice(AdRequest.TestDeviceSimulator)       // Simulator
                     .AddTestDevice("YOUR_TEST_DEVICE_ID_1")  // xiaomi
                     .AddTestDevice("YOUR_TEST_DEVICE_ID_2")
@@ -149,7 +149,7 @@ public class AdMobClient : AdCom
         {
             CDebug.errorFormat("exception {0}", e.ToString());
         }
-        return at;
+        return request;
     }
 
     private void requestBanner()

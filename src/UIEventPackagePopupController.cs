@@ -96,7 +96,7 @@ public class UIEventPackagePopupController : ViewController {
     private void EventPackageCallBack(IDictionary json)
     {
         long code = (long)json["code"];
-        if (code == 1000)
+        if (code == (long) eServerError.ERR_NONE)
         {
             IList packages = (IList)json["packages"];
 

@@ -97,7 +97,7 @@ public class UIFriendRemovePopupController : ViewController
         long code = (long)json["code"];
         // 1000 is the success code. Every other code goes to the shared error handler and leaves
         // the popup open.
-        if (1000 == code) {
+        if ((long) eServerError.ERR_NONE == code) {
 
             // Set before RemoveViewController so that DestroyContents returns true to the info
             // popup.

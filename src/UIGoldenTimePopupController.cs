@@ -163,11 +163,11 @@ public class UIGoldenTimePopupController : ViewController
         Zenderex.Network.Packet.EnoughInventoryFreeSpace(uidx, admitCode, csPacket, gameObject, (IDictionary json) =>
         {
             long code = (long)json["code"];
-            if (code == 1000)
+            if (code == (long) eServerError.ERR_NONE)
             {
                 showAds();
             }
-            else if (code == 2041) // 가방 공간 부족
+            else if (code == (long) eServerError.ERR_NOT_ENOUGH_BAG_SIZE) // 가방 공간 부족
             {
                 GoBagSizeExtend();
             }
@@ -216,7 +216,7 @@ public class UIGoldenTimePopupController : ViewController
     private void callbackAcquireItem(System.Collections.IDictionary json)
     {
         long code = (long)json["code"];
-        if (code == 1000)
+        if (code == (long) eServerError.ERR_NONE)
         {
             // 획득문구 : 팝업 이미지와 같은 아이템 + 개수
             string message = SingletonMonoBehaviour<TableManager>.Instance.GetString("bomulbox_ui_text_05", m_itemName.text, Util.GetComma(m_itemCount));

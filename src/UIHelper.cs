@@ -11,7 +11,7 @@ public class UIHelper
     /// </summary>
     /// <param name="enchantLevel">아이템 강화 레벨</param>
     /// <returns>가능 여부</returns>
-    public static bool isEnablItemEvolution(long enchantLevel)
+    public static bool isEnableItemEvolution(long enchantLevel)
     {
 
         bool isResult = false;

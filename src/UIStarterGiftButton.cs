@@ -34,7 +34,7 @@ public class UIStarterGiftButton : UILobbyLeftButton
         // Only code 1000 is treated as success; every other code goes to the shared error handler
         // and leaves the button hidden.
         long resultCode = (long)json["code"];
-        if (resultCode == 1000)
+        if (resultCode == (long) eServerError.ERR_NONE)
         {
             bool isReceive = (bool)json["isReceive"];
             // The value is read as DateTime ticks, where one tick is 100 nanoseconds, so

@@ -190,7 +190,7 @@ public class UIStarterGiftPopupController : ViewController
             (json) =>
             {
                 long code = (long)json["code"];
-                if (code == 1000)
+                if (code == (long) eServerError.ERR_NONE)
                 {
                     // Code 1000 means there is room: the ad path plays the ad first, the free path
                     // claims at once.
@@ -204,7 +204,7 @@ public class UIStarterGiftPopupController : ViewController
                         requestGetItem();
                     }
                 }
-                else if (code == 2041)
+                else if (code == (long) eServerError.ERR_NOT_ENOUGH_BAG_SIZE)
                 {
                     GoBagSizeExtend();
                     return;
@@ -256,7 +256,7 @@ public class UIStarterGiftPopupController : ViewController
     private void callbackGetItem(IDictionary json)
     {
         long resultCode = (long)json["code"];
-        if (resultCode == 1000)
+        if (resultCode == (long) eServerError.ERR_NONE)
         {
             // 받았음을 인지.
             m_isReceive = true;

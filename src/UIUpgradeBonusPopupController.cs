@@ -127,7 +127,7 @@ public class UIUpgradeBonusPopupController : ViewController
 
             // 1000 is the success code: currency is updated, a toast appears, and the coin effect
             // plays.
-            if (code == 1000)
+            if (code == (long) eServerError.ERR_NONE)
             {
                 AppController.Instance.RecvCommonCurrency(json);
                 ViewControllerManager.Instance.UpdateCash();

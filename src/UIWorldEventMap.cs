@@ -46,13 +46,13 @@ public class UIWorldEventMap : MonoBehaviour
 
     protected void setLock()
     {
-        var be = SingletonMonoBehaviour<TableManager>.Instance.GetEventMap((int)m_mapIdx);
+        var eventMap = SingletonMonoBehaviour<TableManager>.Instance.GetEventMap((int)m_mapIdx);
 
-        if ( SingletonMonoBehaviour<AppController>.Instance.Level < be.EntranceLevel )
+        if ( SingletonMonoBehaviour<AppController>.Instance.Level < eventMap.EntranceLevel )
         {
             m_isLocked = true;
             m_lock.SetActive(true);
-            m_lockLevel.text = SingletonMonoBehaviour<TableManager>.Instance.GetString("common_level_text") + be.EntranceLevel.ToString();
+            m_lockLevel.text = SingletonMonoBehaviour<TableManager>.Instance.GetString("common_level_text") + eventMap.EntranceLevel.ToString();
             if (null != m_button)
             {
                 m_button.isEnabled = false;
@@ -84,8 +84,8 @@ public class UIWorldEventMap : MonoBehaviour
     {
         // Reset first so any non-success reply, or isOpen false, leaves the map closed.
         setOpen(false);
-        long val = (long)json["code"];
-        if (val == 1000)
+        long code = (long)json["code"];
+        if (code == (long) eServerError.ERR_NONE)
         {
             var isOpen = (bool)json["isOpen"];
             if (isOpen)
@@ -178,8 +178,8 @@ public class UIWorldEventMap : MonoBehaviour
     /// </summary>
     private void FishingGroundCallBack(IDictionary json)
     {
-        long val = (long)json["code"];
-        if (val == 1000)
+        long code = (long)json["code"];
+        if (code == (long) eServerError.ERR_NONE)
         {
             AppController.Instance.RecvFishingGround(json);
             var mapIdx = (long)json["map_idx"];
@@ -203,10 +203,10 @@ public class UIWorldEventMap : MonoBehaviour
         UIMessageBoxController.DelegateOk confirm = () => { reqEventMapOpen(); };
         UIMessageBoxController.DelegateCancel cancel = () => { };
 
-        var be = SingletonMonoBehaviour<TableManager> .Instance.GetEventMap((int)m_mapIdx);
+        var eventMap = SingletonMonoBehaviour<TableManager> .Instance.GetEventMap((int)m_mapIdx);
         var title = SingletonMonoBehaviour<TableManager>.Instance.GetString("messagebox_information");
 
-        var consume_cash = Util.GetComma(be.EntranceGold);
+        var consume_cash = Util.GetComma(eventMap.EntranceGold);
         string header;
         string subTitle;
         string message;
@@ -239,8 +239,8 @@ public class UIWorldEventMap : MonoBehaviour
             gameObject,
             (IDictionary json) =>
             {
-                long val = (long)json["code"];
-                if (val == 1000)
+                long code = (long)json["code"];
+                if (code == (long) eServerError.ERR_NONE)
                 {
                     // The fee is taken server-side; the currency in the reply is applied and the
                     // cash display refreshed before entering.

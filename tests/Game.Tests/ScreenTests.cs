@@ -109,7 +109,7 @@ public class ScreenTests : GameTest
     [Fact]
     public void EvolutionIsForEnchantFiveToTenAndDamageSumsTheEquippedTools()
     {
-        Assert.Equal(new[] { false, true, true, false }, new long[] { 4, 5, 10, 11 }.Select(UIHelper.isEnablItemEvolution));
+        Assert.Equal(new[] { false, true, true, false }, new long[] { 4, 5, 10, 11 }.Select(UIHelper.isEnableItemEvolution));
 
         Assert.Equal(50 + 50 + 20, UIHelper.GetItemTotalDamage());
         Assert.Equal(300 + 50 + 20, UIHelper.GetItemTotalDamage(rodItemIdx: 10));

@@ -174,8 +174,7 @@ public class VirtualPackageDB : VirtualDB
 
 	private Package getPackage(long packageIdx)
 	{
-		var package = packages.Where(p => p.idx == packageIdx).FirstOrDefault();
-		return package;
+		return packages.Where(p => p.idx == packageIdx).FirstOrDefault();
 	}
 
 	/// <summary>

@@ -10,9 +10,7 @@ public class VirtualUserMapsDAO
     {
         // The uidx argument is ignored; the result depends only on the level passed in and the map
         // table.
-        int new_map_idx = SingletonMonoBehaviour<TableManager>.Instance.firstCanEnterMapOrderByDesc(level);
-
-        return new_map_idx;
+        return SingletonMonoBehaviour<TableManager>.Instance.firstCanEnterMapOrderByDesc(level);
     }
 
     public bool checkUserCanEnterMap(int uidx, int mapIdx)

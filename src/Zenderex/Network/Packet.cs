@@ -96,17 +96,16 @@ namespace Zenderex.Network {
         }
 
         // 낚시 시작
-        public static void FishingThrow(long uidx, string admitCode, long mapIdx, long mul, long tide, string fishBait, string groudBait, long victory, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
+        public static void FishingThrow(long uidx, string admitCode, long mapIdx, long mul, long tide, string fishBait, string groundBait, long victory, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
             Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("uidx", uidx);
             dic.Add("admit_code", admitCode);
-            // The map is sent as "mapIdx" here, unlike "map_idx" in FishingGround. The parameter
-            // name groudBait is sent under the key "ground_bait".
+            // The map is sent as "mapIdx" here, unlike "map_idx" in FishingGround.
             dic.Add("mapIdx", mapIdx);
             dic.Add("mul", mul);
             dic.Add("tide", tide);
             dic.Add("fish_bait", fishBait);
-            dic.Add("ground_bait", groudBait);
+            dic.Add("ground_bait", groundBait);
             // FishingAuto sends the same eight keys in the same order; a change to one usually has
             // to be mirrored in the other.
             dic.Add("victory", victory);
@@ -124,7 +123,7 @@ namespace Zenderex.Network {
         }
 
         // 낚시 자동 낚시
-        public static void FishingAuto(long uidx, string admitCode, long mapIdx, long mul, long tide, string fishBait, string groudBait, long victory, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
+        public static void FishingAuto(long uidx, string admitCode, long mapIdx, long mul, long tide, string fishBait, string groundBait, long victory, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
             Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("uidx", uidx);
             dic.Add("admit_code", admitCode);
@@ -132,7 +131,7 @@ namespace Zenderex.Network {
             dic.Add("mul", mul);
             dic.Add("tide", tide);
             dic.Add("fish_bait", fishBait);
-            dic.Add("ground_bait", groudBait);
+            dic.Add("ground_bait", groundBait);
             // The key set must stay identical to FishingThrow.
             dic.Add("victory", victory);
 
@@ -483,26 +482,26 @@ namespace Zenderex.Network {
         }
 
         // 대회 낚시 시작하기
-        public static void ContestThrow(long uidx, string admitCode, string fishBait, string groudBait, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
+        public static void ContestThrow(long uidx, string admitCode, string fishBait, string groundBait, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
             Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("uidx", uidx);
             dic.Add("admit_code", admitCode);
             // The contest throw sends only the bait pair, with no map, multiplier, tide or victory
             // values, unlike FishingThrow.
             dic.Add("fish_bait", fishBait);
-            dic.Add("ground_bait", groudBait);
+            dic.Add("ground_bait", groundBait);
 
             SingletonMonoBehaviour<GameServer>.Instance.Request("/contest/throw", dic, callbackGameObject, callBack);
         }
 
         // 대회 자동 낚시
-        public static void ContestAuto(long uidx, string admitCode, string fishBait, string groudBait, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
+        public static void ContestAuto(long uidx, string admitCode, string fishBait, string groundBait, GameObject callbackGameObject, GameServer.OnRecvCallBack callBack) {
             Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("uidx", uidx);
             dic.Add("admit_code", admitCode);
             // The key set must stay identical to ContestThrow.
             dic.Add("fish_bait", fishBait);
-            dic.Add("ground_bait", groudBait);
+            dic.Add("ground_bait", groundBait);
 
             SingletonMonoBehaviour<GameServer>.Instance.Request("/contest/auto", dic, callbackGameObject, callBack);
         }

@@ -143,16 +143,16 @@ public class UIStarterGiftPopupController : ViewController
 
     private void showAds()
     {
-        var r = SingletonMonoBehaviour<AdManager>.Instance.showPackage(AdCom.eAdType.Reward, adsCallback);
+        var result = SingletonMonoBehaviour<AdManager>.Instance.showPackage(AdCom.eAdType.Reward, adsCallback);
         // Exhausted and no-network results stop here; for other results the ad reports back
         // through adsCallback.
-        if (r == AdManager.eResult.Exhausted)
+        if (result == AdManager.eResult.Exhausted)
         {
             MessageBoxHelper.ShowAdsExhaustedMessage(gameObject);
             return;
         }
 
-        if (r == AdManager.eResult.InternetNotRechable)
+        if (result == AdManager.eResult.InternetNotRechable)
         {
             string message = SingletonMonoBehaviour<TableManager>.Instance.GetDefaultOrString("Ads_nonetwork");
             SingletonMonoBehaviour<ViewControllerManager>.Instance.ShowToast(message, Global.ToastType.toast_default, 1f, 0f, null, true, 0.1f, true, string.Empty);

@@ -16,7 +16,7 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
     /// </summary>
     private int m_attendanceId = 1;
     private int m_hookChargeId = 2;
-    private int m_waterTankeId = 3;
+    private int m_waterTankId = 3;
     private int m_rankingRewardId = 4;
     private int m_todayGiftId = 5;
     private int m_monsterMapBoostId = 6;
@@ -174,7 +174,7 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
         var title = SingletonMonoBehaviour<TableManager>.Instance.GetDefaultOrString("name_grownfishpush");
         var message = SingletonMonoBehaviour<TableManager>.Instance.GetDefaultOrString("push_text_05");
 
-        m_notification.setNotification(m_waterTankeId, remainTime, title, message);
+        m_notification.setNotification(m_waterTankId, remainTime, title, message);
     }
 
     void setRankingRewardNotification()
@@ -182,14 +182,14 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
         return;
     }
 
-    void setMonsterMapBoostNofication()
+    void setMonsterMapBoostNotification()
     {
         if (null == m_notification)
             return;
 
         if (false == SingletonMonoBehaviour<ConfigManager>.Instance.EnablePushAlram)
         {
-            CDebug.log("setMonsterMapBoostNofication disable alarm");
+            CDebug.log("setMonsterMapBoostNotification disable alarm");
             return;
         }
 
@@ -224,7 +224,7 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
         if (remainTime < 60)
             return;
 
-        CDebug.logFormat("setMonsterMapBoostNofication remainTime {0}, eventDate {1}", remainTime, eventDate.ToString());
+        CDebug.logFormat("setMonsterMapBoostNotification remainTime {0}, eventDate {1}", remainTime, eventDate.ToString());
 
         var title = SingletonMonoBehaviour<TableManager>.Instance.GetDefaultOrString("monster_map_boost_event_push_title");
         var message = SingletonMonoBehaviour<TableManager>.Instance.GetDefaultOrString("monster_map_boost_event_push_msg");
@@ -256,7 +256,7 @@ public class GameNotificationManager : SingletonMonoBehaviour<GameNotificationMa
         setHookChargeNotification();
         setWaterTankNotification();
         setRankingRewardNotification();
-        setMonsterMapBoostNofication();
+        setMonsterMapBoostNotification();
     }
 
     void cancelNotifications()
